@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AutoDestroyPS : MonoBehaviour {
+
+    private float timeLeft;
+
+    private void Awake()
+    {
+    }
+}
