@@ -1,6 +1,6 @@
 // Stand-in for the game's Android activity (Java), reached through AndroidJavaObject. Each method
 // does plainly what its name says and logs it; nothing talks to WeChat, an ad network or a phone.
-// Settings: CHANNEL, WECHAT_INSTALLED (0 = not installed), PARENT_ID (inviter id for a login).
+// Settings: CHANNEL, WECHAT_INSTALLED (0 = not installed), WECHAT_ACCOUNT, PARENT_ID (inviter id).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,7 +26,8 @@ namespace UnityEngine
             Log("WechatLogin");
             UnityPlayer.UnitySendMessage("IAdsMgr", "WechatLoginCallback", "");
         }
-        public string GetCode() { Log("GetCode"); return "wxcode-" + ++codes + "-" + Guid.NewGuid().ToString("N").Substring(0, 8); }
+        /// <summary>A fresh auth code for the WeChat account in the setting WECHAT_ACCOUNT (default player1).</summary>
+        public string GetCode() { Log("GetCode"); return (Environment.GetEnvironmentVariable("WECHAT_ACCOUNT") ?? "player1") + "-" + ++codes + Guid.NewGuid().ToString("N").Substring(0, 6); }
         public string GetParent_id() { Log("GetParent_id"); return Environment.GetEnvironmentVariable("PARENT_ID") ?? ""; }
         public void AnZhuangApk(string apkPath) => Log("AnZhuangApk " + apkPath + " (" + (File.Exists(apkPath) ? new FileInfo(apkPath).Length : 0) + " bytes)");
         public void GuanGangGao() => Log("GuanGangGao (native feed ad closed)");

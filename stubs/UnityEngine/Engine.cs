@@ -23,6 +23,8 @@ namespace UnityEngine
 
         internal static bool Contains(GameObject g) => live.Contains(g);
         internal static IEnumerable<GameObject> AllObjects() => order.Where(g => !g.destroyed).ToList();
+        /// <summary>Host: every object of the loaded scenes, active or not, in creation order.</summary>
+        public static IEnumerable<GameObject> Objects() => AllObjects();
 
         /// <summary>Clears every object, scene and time, as a fresh start of the player.</summary>
         public static void Reset()
