@@ -10,10 +10,12 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    /// <summary>Registers the scenes, loads the first one (WeiXinDengLu) and runs its first frame.</summary>
+    /// <summary>Registers the scenes, loads the first one (WeiXinDengLu) and runs its first frame.
+    /// The setting SEED fixes the random numbers (the board's colours).</summary>
     public static void Start()
     {
         Engine.Reset();
+        if (int.TryParse(Environment.GetEnvironmentVariable("SEED"), out var seed)) UnityEngine.Random.InitState(seed);
         Scenes.Register();
         SceneManager.Load("WeiXinDengLu");
         Engine.Frame();

@@ -1595,7 +1595,7 @@ public class Item : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the piece as far down the column as possible. A 方块 square directly below is jumped
+    /// Moves the piece as far down the column as possible. A hole (无) directly below is jumped
     /// over only if the square two down is free. Returns true if it moved.
     /// </summary>
     public bool GetNearEmptySquares()
@@ -1610,7 +1610,7 @@ public class Item : MonoBehaviour
                 Square square = PlayManager.playManager.GetSquare(this.square.col, num + 1,false);
                 if (square != null)
                 {
-                    if (square.Squaretype == SquareTypes.方块)
+                    if (square.Squaretype == SquareTypes.无)
                     {
                         square = PlayManager.playManager.GetSquare(this.square.col, num + 2,false);
                         if (square != null && square.CanGoInto() && square.item == null && !falling)

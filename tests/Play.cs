@@ -1,0 +1,61 @@
+// Runs the game as the start does: the server stand-in, the scenes, frames and input.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+    public readonly GameServer.Server Server;
+
+    public Play(int configStatus = 1, bool needIdentifyCard = false, int seed = 1)
+    {
+        Server = new GameServer.Server { ConfigStatus = configStatus, NeedIdentifyCard = needIdentifyCard };
+        Environment.SetEnvironmentVariable("WEB_BASE_URL", Server.BaseUrl);
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        UnityEngine.Debug.Quiet = true;
+        AndroidActivity.Calls.Clear();
+        AdLog.Calls.Clear();
+        Environment.SetEnvironmentVariable("SEED", seed.ToString());
+        Host.Start();
+    }
+
+    public void Do(string command) => Host.Command(command);
+    public void Wait(float seconds) => Engine.Run(seconds);
+
+    /// <summary>Consent, the agreement ticked, the WeChat button: the first login of a new player.</summary>
+    public void Login()
+    {
+        Do("click WXdenglu.ZhiYinNoShow");
+        Wait(0.5f);
+        Do("click WXdenglu.toggle");
+        Do("click WXdenglu.XuanZeQueDing");
+        Do("click WXdenglu.WechatMandate");
+        Wait(3);
+    }
+
+    /// <summary>Logged in and on the board with the new-user popup and the tutorial closed.</summary>
+    public void ToBoard()
+    {
+        Login();
+        Do("click XinRenHongBao.xinRenHongBaoGuan");
+        Do("click UIManager.Xinshouyindao1NoShow");
+        Do("click UIManager.Xinshouyindao2NoShow");
+        Wait(1.5f);
+    }
+
+    public static GameObject Active(string name)
+    {
+        foreach (var g in Engine.Objects()) if (g.name == name && g.activeInHierarchy) return g;
+        return null;
+    }
+
+    public void Dispose()
+    {
+        Server.Dispose();
+        try { Directory.Delete(Application.persistentDataPath, true); } catch (IOException) { }
+    }
+}
