@@ -103,7 +103,7 @@ public static class Scenes
         Add<GameObjectPool>("GameObjectPool");
         Board(gm);
         WireScene();
-        wx.huoDuanJieKou = HuoDuanJieKou.huoDuanJieKou ?? kept.GetComponent<HuoDuanJieKou>();
+        wx.huoDuanJieKou = kept.GetComponent<HuoDuanJieKou>();
     }
 
     // The board's prefabs live on the kept GameManager.
