@@ -41,7 +41,7 @@ public static class Host
         ?? Engine.Objects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
     /// <summary>A wired button: calls Type.Method on the live component, with one argument if given;
-    /// Type.field of a Toggle flips that toggle.</summary>
+    /// Type.field of a Toggle flips that toggle; Type.field text of an InputField types the text.</summary>
     public static void Click(string target, string arg = null)
     {
         var dot = target.LastIndexOf('.');
@@ -49,7 +49,9 @@ public static class Host
         var comp = Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? Engine.Objects().Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no live " + type.Name);
-        if (type.GetField(target.Substring(dot + 1))?.GetValue(comp) is Toggle toggle) { toggle.isOn = !toggle.isOn; return; }
+        var member = type.GetField(target.Substring(dot + 1))?.GetValue(comp);
+        if (member is Toggle toggle) { toggle.isOn = !toggle.isOn; return; }
+        if (member is InputField input) { input.text = arg ?? ""; return; }
         var m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).FirstOrDefault(x => x.Name == target.Substring(dot + 1) && x.GetParameters().Length == (arg == null ? 0 : 1))
             ?? throw new ArgumentException("no method " + target);
         var args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };

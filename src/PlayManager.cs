@@ -1699,6 +1699,11 @@ public class PlayManager : MonoBehaviour {
                 }
             }
         }
+        // Out of moves without a win (a win starts the next level with its own moves).
+        if (limitNumber <= 0)
+        {
+            UIManager.uIManager.gameOverPanel.GameOverPanelShow();
+        }
     }
 
     /// <summary>

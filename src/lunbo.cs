@@ -19,7 +19,9 @@ public class lunbo : MonoBehaviour
     void Start()
     {
         playerInfoData = PlayerInfoData.playerInfoData;
-        i = 0;
+        // Each cursor steps by 2 before it draws, so starting one step back shows entries 0 and 1 first.
+        i = -2;
+        j = -1;
         // With config_status 3 the object is deactivated, yet the texts below are still filled in.
         if (playerInfoData.config_status==3)
         {
@@ -27,32 +29,13 @@ public class lunbo : MonoBehaviour
         }
         if (isxinren)
         {
-            // The first calls jump both cursors ahead by 2, so the cursors are reset afterwards.
             Text1();
             Text2();
-            // j starts at 1 only when there are two or more entries; with one entry both lines
-            // show entry 0.
-            if (playerInfoData.newer_gift_broadcast.Count < 2)
-            {
-                j = 0;
-            }
-            else
-            {
-                j = 1;
-            }
         }
         else
         {
             Text1();
             Text2();
-            if (playerInfoData.withdraw_User_Broadcast.Count < 2)
-            {
-                j = 0;
-            }
-            else
-            {
-                j = 1;
-            }
         }
     }
     public void Text1()

@@ -25,3 +25,75 @@ public class LoginTests
         Assert.Equal(3, PlayerInfoData.playerInfoData.newer_gift_broadcast.Count);
     }
 }
+
+public class LoginChecksTests
+{
+    static void ToRealNameForm(Play play)
+    {
+        play.Do("click WXdenglu.ZhiYinNoShow");
+        play.Do("click WXdenglu.toggle");
+        play.Do("click WXdenglu.WechatMandate");
+        play.Wait(0.5f);
+        Assert.NotNull(Play.Active("TiShiPanel"));
+        play.Do("click WXdenglu.XuanZeQueDing");
+        play.Do("click WXdenglu.WechatMandate");
+        play.Wait(1);
+        Assert.NotNull(Play.Active("shengFenZhengRenZheng"));
+    }
+
+    [Fact]
+    public void RealNameFormRefusesAWrongIdThenLetsAnAdultIn()
+    {
+        using var play = new Play(needIdentifyCard: true);
+        ToRealNameForm(play);
+        play.Do("click WXdenglu.Name 张三");
+        play.Do("click WXdenglu.shengFengHao 110105199003071230");
+        play.Do("click WXdenglu.ShangChuangShengFenRenZheng");
+        Assert.NotNull(Play.Active("qingshuruzhengque(Clone)"));
+        play.Do("click WXdenglu.shengFengHao 110105199003071239");
+        play.Do("click WXdenglu.ShangChuangShengFenRenZheng");
+        play.Wait(3);
+        Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
+        Assert.True(System.Linq.Enumerable.Single(play.Server.Users.Values).identified);
+    }
+
+    [Fact]
+    public void AMinorIsBlocked()
+    {
+        using var play = new Play(needIdentifyCard: true);
+        ToRealNameForm(play);
+        play.Do("click WXdenglu.Name 小明");
+        play.Do("click WXdenglu.shengFengHao 110105201501010017");
+        play.Do("click WXdenglu.ShangChuangShengFenRenZheng");
+        play.Wait(2);
+        Assert.NotNull(Play.Active("weiChengNian"));
+        Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void ANewerVersionShowsTheUpdateDialogAndStopsTheLogin()
+    {
+        using var play = new Play();
+        play.Server.AppVersion = "1.0.1";
+        play.Do("click WXdenglu.ZhiYinNoShow");
+        play.Wait(1);
+        Assert.NotNull(Play.Active("qiangZhiGengXin"));
+        play.Do("click WXdenglu.LoadApp");
+        play.Do("click WXdenglu.LoadApp");
+        play.Do("click WXdenglu.LoadApp");
+        play.Wait(2);
+        Assert.Contains(AndroidActivity.Calls, c => c.StartsWith("AnZhuangApk") && c.EndsWith("(262144 bytes)"));
+    }
+
+    [Fact]
+    public void LogoutReturnsToLoginAndTheNextStartNeedsTheButton()
+    {
+        using var play = new Play();
+        play.Login();
+        play.Do("click GeRenSheZhi.LogOut");
+        play.Wait(1);
+        Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, PlayerPrefs.GetInt("zhidongdenglu"));
+        Assert.Equal("", HuoDuanJieKou.token);
+    }
+}

@@ -16,10 +16,16 @@ public sealed class Play : IDisposable
         Environment.SetEnvironmentVariable("WEB_BASE_URL", Server.BaseUrl);
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        UnityEngine.Debug.Quiet = true;
+        UnityEngine.Debug.Quiet = Environment.GetEnvironmentVariable("VERBOSE") != "1";
         AndroidActivity.Calls.Clear();
         AdLog.Calls.Clear();
         Environment.SetEnvironmentVariable("SEED", seed.ToString());
+        // Each test is a fresh start of the app: no static callback survives from the one before.
+        foreach (var t in typeof(UIManager).Assembly.GetTypes())
+            foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                if (typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.IsInitOnly) f.SetValue(null, null);
+        HuoDuanJieKou.token = "";
+        UnityEngine.Android.Permission.Revoke();
         Host.Start();
     }
 
