@@ -175,7 +175,7 @@ namespace UnityEngine
         /// <summary>Host: the Android back key is pressed this frame.</summary>
         public static void Back() => escape = true;
         internal static void EndFrame() { down = up = escape = false; }
-        internal static void Clear() { down = up = held = escape = false; }
+        internal static void Clear() { down = up = held = escape = false; mousePosition = Vector3.zero; }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
