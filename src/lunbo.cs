@@ -27,16 +27,8 @@ public class lunbo : MonoBehaviour
         {
             gameObject.SetActive(false);
         }
-        if (isxinren)
-        {
-            Text1();
-            Text2();
-        }
-        else
-        {
-            Text1();
-            Text2();
-        }
+        Text1();
+        Text2();
     }
     public void Text1()
     {
