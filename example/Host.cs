@@ -37,9 +37,6 @@ public static class Host
         throw new ArgumentException("unknown command " + p[0]);
     }
 
-    public static T Find<T>() where T : Component => Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
-        ?? Engine.Objects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-
     /// <summary>A wired button: calls Type.Method on the live component, with one argument if given;
     /// Type.field of a Toggle flips that toggle; Type.field text of an InputField types the text.</summary>
     public static void Click(string target, string arg = null)

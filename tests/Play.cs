@@ -18,7 +18,6 @@ public sealed class Play : IDisposable
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         UnityEngine.Debug.Quiet = Environment.GetEnvironmentVariable("VERBOSE") != "1";
         AndroidActivity.Calls.Clear();
-        AdLog.Calls.Clear();
         Environment.SetEnvironmentVariable("SEED", seed.ToString());
         // Each test is a fresh start of the app: no static callback survives from the one before.
         foreach (var t in typeof(UIManager).Assembly.GetTypes())

@@ -20,9 +20,7 @@ namespace UnityEngine
 {
     public static class AdLog
     {
-        /// <summary>Every load and show, in order, for the host to show and tests to read.</summary>
-        public static readonly List<string> Calls = new List<string>();
-        internal static void Add(string s) { Calls.Add(s); Debug.Log("[ads] " + s); }
+        internal static void Add(string s) => Debug.Log("[ads] " + s);
 
         // The reward listener: runs ChuanShanJiaGuangGaoDengLu._HuiDiao of the game's assembly.
         internal static void Rewarded(string network)

@@ -12,7 +12,6 @@ namespace UnityEngine
         /// <summary>Every call made, in order, for the host to show and tests to read.</summary>
         public static readonly List<string> Calls = new List<string>();
         public static string Clipboard = "";
-        public static byte[] LastShared;
         static int codes;
 
         static void Log(string s) { Calls.Add(s); Debug.Log("[android] " + s); }
@@ -31,8 +30,8 @@ namespace UnityEngine
         public string GetParent_id() { Log("GetParent_id"); return Environment.GetEnvironmentVariable("PARENT_ID") ?? ""; }
         public void AnZhuangApk(string apkPath) => Log("AnZhuangApk " + apkPath + " (" + (File.Exists(apkPath) ? new FileInfo(apkPath).Length : 0) + " bytes)");
         public void GuanGangGao() => Log("GuanGangGao (native feed ad closed)");
-        public void FenXiangTuPian_WX(byte[] png) { LastShared = png; Log("FenXiangTuPian_WX " + png.Length + " bytes to a WeChat friend"); }
-        public void FenXiangTuPian_PYQ(byte[] png) { LastShared = png; Log("FenXiangTuPian_PYQ " + png.Length + " bytes to Moments"); }
+        public void FenXiangTuPian_WX(byte[] png) { Log("FenXiangTuPian_WX " + png.Length + " bytes to a WeChat friend"); }
+        public void FenXiangTuPian_PYQ(byte[] png) { Log("FenXiangTuPian_PYQ " + png.Length + " bytes to Moments"); }
         public void scanFile(string path) => Log("scanFile " + path);
         public static void RefreshImage(string path) => Log("RefreshImage " + path);
         public static void CopyTextToClipboard(AndroidActivity activity, string text) { Clipboard = text; Log("CopyTextToClipboard " + text); }

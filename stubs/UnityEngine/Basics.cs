@@ -161,21 +161,19 @@ namespace UnityEngine
 
     public static class Input
     {
-        static bool down, up, held, escape;
+        static bool down, up, held;
         public static Vector3 mousePosition { get; set; }
         public static int touchCount => held || down ? 1 : 0;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetMouseButton(int button) => button == 0 && held;
-        public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape && escape;
+        // No key is ever pressed: the host has no keyboard or back button.
+        public static bool GetKeyDown(KeyCode key) => false;
         /// <summary>Host: the pointer goes down at a screen point this frame.</summary>
         public static void Press(Vector3 screen) { mousePosition = screen; down = held = true; }
         /// <summary>Host: the pointer is released this frame.</summary>
         public static void Release() { up = true; held = false; }
-        /// <summary>Host: the Android back key is pressed this frame.</summary>
-        public static void Back() => escape = true;
-        internal static void EndFrame() { down = up = escape = false; }
-        internal static void Clear() { down = up = held = escape = false; mousePosition = Vector3.zero; }
+        internal static void EndFrame() { down = up = false; }
+        internal static void Clear() { down = up = held = false; mousePosition = Vector3.zero; }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -189,8 +187,7 @@ namespace UnityEngine
         public static string dataPath => Path.Combine(Directory.GetCurrentDirectory(), "Assets");
         public static string persistentDataPath { get; set; } =
             Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "persistent");
-        public static bool isQuitting { get; private set; }
-        public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+        public static void Quit() => Debug.Log("Application.Quit");
     }
 
     public static class Screen

@@ -165,16 +165,9 @@ namespace UnityEngine
         public T GetComponent<T>() { Check(); foreach (var c in components) if (!c.destroyed && c is T t) return t; return default; }
         public Component GetComponent(Type t) { foreach (var c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c; return null; }
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>()
-        {
-            var own = GetComponent<T>(); if (own != null) return own;
-            foreach (var ch in transform.children) { var r = ch.gameObject.GetComponentInChildren<T>(); if (r != null) return r; }
-            return default;
-        }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
             => Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        public static GameObject Find(string name) => Engine.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
         internal static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
@@ -204,7 +197,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() { Check(); return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) => gameObject.GetComponent(t);
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public void SendMessage(string method, object arg = null) => Engine.SendMessage(gameObject, method, arg);
     }
@@ -223,7 +215,6 @@ namespace UnityEngine
                 { if (value) Engine.EnableBehaviour(m); else Engine.DisableBehaviour(m); }
             }
         }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class Coroutine : YieldInstruction
@@ -244,10 +235,7 @@ namespace UnityEngine
             Engine.StartCoroutine(co);
             return co;
         }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
         public void Invoke(string methodName, float time) => Engine.Invoke(this, methodName, time);
-        public void CancelInvoke() => Engine.CancelInvoke(this);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -299,7 +287,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -315,7 +302,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Translate(Vector3 v) => position += v;
 
         public Transform Find(string n)
         {
@@ -327,7 +313,6 @@ namespace UnityEngine
             }
             return cur;
         }
-        public void SetAsLastSibling() { if (_parent != null) { _parent.children.Remove(this); _parent.children.Add(this); } }
         internal void Detach() { _parent?.children.Remove(this); _parent = null; }
     }
 

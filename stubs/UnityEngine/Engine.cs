@@ -160,7 +160,6 @@ namespace UnityEngine
         }
 
         internal static void Invoke(MonoBehaviour m, string method, float t) => invokes.Add((m, method, Time.time + t));
-        internal static void CancelInvoke(MonoBehaviour m) => invokes.RemoveAll(i => i.owner == m);
 
         internal static void ScheduleDestroy(Object o, float t) => destroys.Add((o, Time.time + t));
 
@@ -191,9 +190,6 @@ namespace UnityEngine
             order.ToList().Where(g => !g.destroyed && g.activeInHierarchy)
                 .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
                 .Where(m => !m.destroyed && m.enabled && m.awoken && m.gameObject.activeInHierarchy).ToList();
-
-        /// <summary>Sends OnApplicationFocus to every active behaviour, as the player does when the app regains or loses focus.</summary>
-        public static void Focus(bool focus) { foreach (var m in Running()) Call(m, "OnApplicationFocus", focus); }
 
         /// <summary>Runs one frame: scene load, Start, FixedUpdate, Update, animations, coroutines, Invoke, main-thread queue, destroys.</summary>
         public static void Frame()
