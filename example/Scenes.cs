@@ -128,7 +128,9 @@ public static class Scenes
         gm.posTransform = Obj("Pos", gm.transform).transform;
     }
 
-    static void PlayScene()
+    // What PlayScene and ZhuYe both hold: camera, event system, canvas, UIManager (with ShenHeBan
+    // and the popup parent as child 0), PlayManager, the pool and the music.
+    static Transform Hub(out UIManager um, out PlayManager pm)
     {
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(CameraSP)).GetComponent<Camera>();
         cam.tag = "MainCamera";
@@ -136,17 +138,23 @@ public static class Scenes
         cam.orthographicSize = 10;
         Add<EventSystem>("EventSystem");
         var canvas = Obj("Canvas").transform;
-        var ui = Obj("UIManager", canvas, typeof(UIManager), typeof(ShenHeBan));
-        Obj("Popups", ui.transform);
-        var pm = Add<PlayManager>("PlayManager");
+        um = Add<UIManager>("UIManager", canvas);
+        um.gameObject.AddComponent<ShenHeBan>();
+        Obj("Popups", um.transform);
+        pm = Add<PlayManager>("PlayManager");
+        Add<GameObjectPool>("GameObjectPool");
+        Add<BGM_Control>("BGM_Control");
+        return canvas;
+    }
+
+    static void PlayScene()
+    {
+        var canvas = Hub(out var um, out var pm);
         var field = Obj("GameField", null, typeof(Animation), typeof(GameFieldAnim));
         Obj("Squares", field.transform); Obj("Items", field.transform);
         pm.GameField = field.transform;
         pm.firstSquarePosition = Vector2.zero;
-        Add<GameObjectPool>("GameObjectPool");
-        Add<BGM_Control>("BGM_Control");
         Add<ChuanShanJiaGuangGaoDengLu>("ChuanShanJiaGuangGaoDengLu").pinTai = PinTai.chuanshanjia;
-        var um = ui.GetComponent<UIManager>();
         um.page_Head = Add<UIPage_Head>("UIPage_Head", canvas);
         um.page_Tail = Add<UIPage_Tail>("UIPage_Tail", canvas);
         um.winPanel = Add<UiWinPanel>("UiWinPanel", canvas); um.winPanel.gameObject.SetActive(false);
@@ -200,14 +208,7 @@ public static class Scenes
 
     static void ZhuYe()
     {
-        Add<Camera>("Main Camera").tag = "MainCamera";
-        Add<EventSystem>("EventSystem");
-        var canvas = Obj("Canvas").transform;
-        var ui = Obj("UIManager", canvas, typeof(UIManager), typeof(ShenHeBan));
-        Obj("Popups", ui.transform);
-        Add<PlayManager>("PlayManager");
-        Add<GameObjectPool>("GameObjectPool");
-        Add<BGM_Control>("BGM_Control");
+        var canvas = Hub(out _, out _);
         Add<ZhuYe>("ZhuYe", canvas);
         var lvx = Add<LvX>("LvX", canvas);
         Add<XuanGuan>("XuanGuan", lvx.transform);
