@@ -219,7 +219,8 @@ public static class Scenes
     static void WireScene()
     {
         foreach (var c in AllComponents().ToList()) Wire(c);
-        foreach (var c in AllComponents().ToList()) Link(c);
+        var all = AllComponents().ToList();
+        foreach (var c in all) Link(c, all);
     }
 
     static IEnumerable<MonoBehaviour> AllComponents()
@@ -267,12 +268,12 @@ public static class Scenes
     }
 
     // References to the game's own scripts point at the one in the scene, as wired in the editor.
-    static void Link(Component c)
+    static void Link(Component c, List<MonoBehaviour> all)
     {
         foreach (var f in Fields(c))
             if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
             {
-                var found = AllComponents().FirstOrDefault(m => f.FieldType.IsInstanceOfType(m) && m != c);
+                var found = all.FirstOrDefault(m => f.FieldType.IsInstanceOfType(m) && m != c);
                 if (found != null) f.SetValue(c, found);
             }
     }
