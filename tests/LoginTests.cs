@@ -86,7 +86,18 @@ public class LoginChecksTests
     }
 
     [Fact]
-    public void LogoutReturnsToLoginAndTheNextStartNeedsTheButton()
+    public void SkippingTheRealNameFormStillLogsIn()
+    {
+        using var play = new Play(needIdentifyCard: true);
+        ToRealNameForm(play);
+        play.Do("click WXdenglu.ShengFengZhengRenZhengTiaoGuo");
+        play.Wait(3);
+        Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
+        Assert.False(System.Linq.Enumerable.Single(play.Server.Users.Values).identified);
+    }
+
+    [Fact]
+    public void LogoutReturnsToLoginAndASecondLoginReachesTheOtherAccount()
     {
         using var play = new Play();
         play.Login();
@@ -95,5 +106,25 @@ public class LoginChecksTests
         Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt("zhidongdenglu"));
         Assert.Equal("", HuoDuanJieKou.token);
+        System.Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", "player2");
+        play.Do("click WXdenglu.toggle");
+        play.Do("click WXdenglu.XuanZeQueDing");
+        play.Do("click WXdenglu.WechatMandate");
+        play.Wait(3);
+        Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("10002", PlayerInfoData.playerInfoData.Get_userID());
+    }
+
+    [Fact]
+    public void AReturningPlayerIsLoggedInAtStartAndTheSplashAdShowsAndCloses()
+    {
+        using var play = new Play();
+        play.Login();
+        System.Linq.Enumerable.Single(play.Server.Users.Values).newer_gift = true;
+        Host.Start();
+        play.Wait(3);
+        Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
+        Assert.Contains("splash ad slot-CL0692937 shown and closed", AndroidActivity.Calls);
+        Assert.Null(Play.Active("kaipin"));
     }
 }

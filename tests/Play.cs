@@ -19,6 +19,7 @@ public sealed class Play : IDisposable
         UnityEngine.Debug.Quiet = Environment.GetEnvironmentVariable("VERBOSE") != "1";
         AndroidActivity.Calls.Clear();
         Environment.SetEnvironmentVariable("SEED", seed.ToString());
+        Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", null);
         // Each test is a fresh start of the app: no static callback survives from the one before.
         foreach (var t in typeof(UIManager).Assembly.GetTypes())
             foreach (var f in t.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
