@@ -37,14 +37,19 @@ public static class Host
         throw new ArgumentException("unknown command " + p[0]);
     }
 
-    /// <summary>A wired button: calls Type.Method on the live component, with one argument if given;
+    /// <summary>A wired button: calls Type.Method on the live component (on the object so named with
+    /// Object/Type.Method), with one argument if given;
     /// Type.field of a Toggle flips that toggle; Type.field text of an InputField types the text.</summary>
     public static void Click(string target, string arg = null)
     {
+        var slash = target.IndexOf('/');
+        var name = slash < 0 ? null : target.Substring(0, slash);
+        target = target.Substring(slash + 1);
         var dot = target.LastIndexOf('.');
         var type = typeof(UIManager).Assembly.GetType(target.Substring(0, dot)) ?? throw new ArgumentException("no type " + target.Substring(0, dot));
-        var comp = Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
-            ?? Engine.Objects().Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
+        var all = Engine.Objects().Where(g => name == null || g.name == name).ToList();
+        var comp = all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
+            ?? all.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no live " + type.Name);
         var member = type.GetField(target.Substring(dot + 1))?.GetValue(comp);
         if (member is Toggle toggle) { toggle.isOn = !toggle.isOn; return; }

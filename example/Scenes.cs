@@ -57,6 +57,15 @@ public static class Scenes
         ["XuanGuan.btnLVItem"] = new[] { typeof(LvBtnItem) },
     };
 
+    // Pop-ups whose animation ends by calling their script's End (FlyEnd for a coupon flyer): the clip
+    // plays each time the pop-up is shown.
+    static readonly Dictionary<string, Type> ending = new Dictionary<string, Type>
+    {
+        ["bucuoo"] = typeof(GuLiTeXiaoYinCang), ["zhengeili"] = typeof(GuLiTeXiaoYinCang), ["shuaidaile"] = typeof(GuLiTeXiaoYinCang),
+        ["jinbibuzu"] = typeof(JinBiBuZu), ["qingshuruzhengque"] = typeof(ZhengQueXingMing), ["fuzhichenggong"] = typeof(fuzhichenggong),
+        ["yuerbuzu"] = typeof(tixianyuerbuzu), ["cuowutishi"] = typeof(Cuowutishi), ["hongbaofly"] = typeof(Hongbaodifly),
+    };
+
     // Panels whose Image the scripts fetch.
     static readonly HashSet<string> images = new HashSet<string>
     {
@@ -253,6 +262,13 @@ public static class Scenes
                 panels.TryGetValue(key, out var types);
                 foreach (var pt in types ?? Type.EmptyTypes) Wire(g.AddComponent(pt));
                 if (images.Contains(key)) g.AddComponent<Image>();
+                if (ending.TryGetValue(f.Name, out var et))
+                {
+                    if (g.GetComponent(et) == null) Wire(g.AddComponent(et));
+                    var clip = new AnimationClip();
+                    clip.AddEvent(new AnimationEvent { time = 2, functionName = et == typeof(Hongbaodifly) ? "FlyEnd" : "End" });
+                    g.AddComponent<Animation>().clip = clip;
+                }
                 if (prefabs.Contains(f.Name)) Engine.Prefab(g);
                 else g.SetActive(shown.Contains(key));
                 v = g;

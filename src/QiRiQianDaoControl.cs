@@ -120,7 +120,7 @@ public class QiRiQianDaoControl : MonoBehaviour
                     {
                         list_qiriqiandaoinfo[i].islingqu = false;
                     }
-                    if (i == qiriqiandaoday)
+                    if (i == qiriqiandaoday - 1)
                     {
                         hongbaocount = PlayerInfoData.playerInfoData.daily_Sign_Reward[i].reward;
                         list_qiriqiandaoinfo[i].islight = true;

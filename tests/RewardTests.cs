@@ -20,6 +20,13 @@ public class RewardTests
         Assert.Equal(100, user.hb);
         Assert.Equal(1, user.daily_sign_num);
         Assert.Equal("100", Play.Active("text_hongbaoquanAllCount").GetComponent<Text>().text);
+        // Reopened the same day: today's slot is lit and a second claim pays nothing.
+        play.Do("click UIManager.QiRiQianDaoShow");
+        Assert.Equal(new[] { true, false }, new[] { "QiRiQianDaoInfo0", "QiRiQianDaoInfo1" }.Select(n => Play.Active(n).GetComponent<QiRiQianDaoInfo>().highLight.activeSelf));
+        play.Do("click QiRiQianDaoControl.DianJiLingQu");
+        play.Wait(1);
+        Assert.Null(Play.Active("gongxihuode"));
+        Assert.Equal(100, user.hb);
     }
 
     [Fact]

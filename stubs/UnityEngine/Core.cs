@@ -181,6 +181,7 @@ namespace UnityEngine
                 go.Attach(copy);
                 map[c] = copy;
                 if (c is Behaviour b) ((Behaviour)copy).enabledField = b.enabledField;
+                if (c is Animation a) ((Animation)copy).clip = a.clip;
             }
             var st = src.transform; var tt = go.transform;
             tt.localPosition = st.localPosition; tt.localRotation = st.localRotation; tt.localScale = st.localScale;

@@ -199,7 +199,9 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
-        AnimationClip playing; float time;
+        AnimationClip playing; float time; bool wasActive;
+        /// <summary>Played each time the object becomes active (Play Automatically).</summary>
+        public AnimationClip clip;
         public bool isPlaying => playing != null;
         public void AddClip(AnimationClip clip, string newName) => clips[newName] = clip;
         public bool Play(string animation)
@@ -210,11 +212,14 @@ namespace UnityEngine
         }
         internal void Tick(float dt)
         {
-            if (playing == null || destroyed || !enabled || !gameObject.activeInHierarchy) return;
+            bool active = !destroyed && enabled && gameObject.activeInHierarchy;
+            if (active && !wasActive && clip != null) { playing = clip; time = 0; }
+            wasActive = active;
+            if (playing == null || !active) return;
             float before = time; time += dt;
-            var clip = playing;
+            var current = playing;
             Apply(time, before);
-            if (time >= clip.length && playing == clip) playing = null;
+            if (time >= current.length && playing == current) playing = null;
         }
         void Apply(float t, float before)
         {
