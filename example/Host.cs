@@ -75,8 +75,8 @@ public static class Host
     {
         var sb = new StringBuilder("scene " + SceneManager.GetActiveScene().name + "\n");
         var active = Engine.Objects().Where(g => g.activeInHierarchy).ToList();
-        // Panels: active objects holding nothing but the game's scripts (or nothing at all).
-        foreach (var g in active.Where(g => g.transform.parent != null && g.GetComponents<Component>().All(c => c is Transform || c.GetType().Assembly == typeof(UIManager).Assembly)))
+        // Panels: active objects holding nothing but the game's scripts (or nothing at all) and an animation.
+        foreach (var g in active.Where(g => g.transform.parent != null && g.GetComponents<Component>().All(c => c is Transform || c is Animation || c.GetType().Assembly == typeof(UIManager).Assembly)))
             if (!g.transform.root.GetComponent<GameFieldAnim>()) sb.Append("panel ").Append(Path(g.transform)).Append('\n');
         foreach (var t in active.Select(g => g.GetComponent<Text>()).Where(t => t != null && t.text != ""))
             sb.Append("text ").Append(Path(t.transform)).Append(": ").Append(t.text).Append('\n');

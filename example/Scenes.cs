@@ -21,7 +21,7 @@ public static class Scenes
     {
         "jinbibuzu", "qingshuruzhengque", "jidanbuzu", "goumaichenggong", "zhengeili", "yuerbuzu", "tixianchenggong",
         "shuaidaile", "shipinjiazaizhong", "qingxuanze", "piaofuzou", "piaofuyou", "jidanbuzuo", "hongbaofly",
-        "fuzhichenggong", "bucuoo", "baochunchenggong", "JieShuoChengGong", "yuzhiti", "btnLVItem", "cuowutishi",
+        "fuzhichenggong", "bucuoo", "baochunchenggong", "JieShuoChengGong", "yuzhiti", "btnLVItem",
         "squarePrefab", "blockPrefab", "wireBlockPrefab", "solidBlockPrefab", "undesroyableBlockPrefab",
         "thrivingBlockPrefab", "itemPrefab", "zhaDanBoomTeXiaoPrefab", "huoJianBoomTeXiaoPrefab",
         "shanDianTeXiaoPrefab", "huoJianXuanZhongTeXiaoPrefab", "g",
@@ -53,6 +53,8 @@ public static class Scenes
         ["YaoQingHaoYouJieMian.haoyouwei3"] = new[] { typeof(YaoQingHaoYouItemInfo) },
         ["YaoQingHaoYouJieMian.haoyouwei4"] = new[] { typeof(YaoQingHaoYouItemInfo) },
         ["JInfo.hongbaofly"] = new[] { typeof(Hongbaodifly) },
+        ["Hongbaodifly.jinzi"] = new[] { typeof(Text) },
+        ["Hongbaodifly.baizi"] = new[] { typeof(Text) },
         ["DaKaiLianJie.yuzhiti"] = new[] { typeof(UniWebView) },
         ["XuanGuan.btnLVItem"] = new[] { typeof(LvBtnItem) },
     };
@@ -73,7 +75,11 @@ public static class Scenes
     };
 
     // Panels shown from the start.
-    static readonly HashSet<string> shown = new HashSet<string> { "WXdenglu.denglu", "JiaZaiKaiPing.kaipin", "JInfo.slider" };
+    static readonly HashSet<string> shown = new HashSet<string>
+    {
+        "WXdenglu.denglu", "JiaZaiKaiPing.kaipin", "JInfo.slider", "YaoQingHaoYouJieMian.haoyouwei1", "YaoQingHaoYouJieMian.haoyouwei2",
+        "YaoQingHaoYouJieMian.haoyouwei3", "YaoQingHaoYouJieMian.haoyouwei4", "UIManager.zhuye1",
+    };
 
     public static void Register()
     {
@@ -194,6 +200,7 @@ public static class Scenes
         {
             var o = Obj("Option" + i, options, typeof(Toggle), typeof(TiXianItemInfo));
             Wire(o.GetComponent<TiXianItemInfo>());
+            o.GetComponent<TiXianItemInfo>().isshengyucishu = i < 3; // the options with a daily limit
             return o.transform;
         }).ToList();
         Rows(tixian.tixianjilu.GetComponent<TiXianJiLuDaiMa>().list_tiXianJiLuItem, typeof(TiXianJiLuItem), tixian.tixianjilu.transform);

@@ -45,6 +45,7 @@ public class TiXianItemInfo : MonoBehaviour
             }
             else
             {
+                go_shengyucishu.SetActive(false);
                 go_mingreketi.SetActive(true);
             }
         }

@@ -22,7 +22,8 @@ namespace UnityEngine
             var flags = BindingFlags.Public | BindingFlags.Static | (statics ? 0 : BindingFlags.Instance);
             var m = type.GetMethods(flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length)
                 ?? throw new Exception("java.lang.NoSuchMethodError: no method with name='" + name + "'");
-            return m.Invoke(m.IsStatic ? null : target, args);
+            // A Java object passed on arrives as the object itself.
+            return m.Invoke(m.IsStatic ? null : target, args.Select(a => a is AndroidJavaObject j ? j.target : a).ToArray());
         }
         public void Call(string methodName, params object[] args) => Invoke(methodName, false, args);
         public T Call<T>(string methodName, params object[] args) { var r = Invoke(methodName, false, args); return r is T t ? t : default; }
