@@ -56,7 +56,7 @@ public static class Scenes
         ["Hongbaodifly.jinzi"] = new[] { typeof(Text) },
         ["Hongbaodifly.baizi"] = new[] { typeof(Text) },
         ["DaKaiLianJie.yuzhiti"] = new[] { typeof(UniWebView) },
-        ["XuanGuan.btnLVItem"] = new[] { typeof(LvBtnItem) },
+        ["XuanGuan.btnLVItem"] = new[] { typeof(Button), typeof(LvBtnItem) },
     };
 
     // Pop-ups whose animation ends by calling their script's End (FlyEnd for a coupon flyer): the clip
@@ -136,7 +136,11 @@ public static class Scenes
         foreach (var f in new[] { "blockPrefab", "wireBlockPrefab", "solidBlockPrefab", "undesroyableBlockPrefab", "thrivingBlockPrefab" })
             typeof(GameManager).GetField(f).SetValue(gm, Engine.Prefab(Obj(f.Replace("Prefab", ""), null, typeof(SpriteRenderer))));
         foreach (var f in new[] { "zhaDanBoomTeXiaoPrefab", "huoJianBoomTeXiaoPrefab", "shanDianTeXiaoPrefab", "huoJianXuanZhongTeXiaoPrefab" })
-            typeof(GameManager).GetField(f).SetValue(gm, Engine.Prefab(Obj(f.Replace("Prefab", ""), null, typeof(SpriteRenderer), typeof(HuoJianTeXiao), typeof(ProjectileMover1))));
+        {
+            var effect = Obj(f.Replace("Prefab", ""), null, typeof(SpriteRenderer), typeof(AudioSource), typeof(HuoJianTeXiao), typeof(ProjectileMover1));
+            Wire(effect.GetComponent<HuoJianTeXiao>());
+            typeof(GameManager).GetField(f).SetValue(gm, Engine.Prefab(effect));
+        }
         gm.fangKuaiTeXiao = Enumerable.Range(0, 6).Select(i => Engine.Prefab(Obj("TeXiao" + i, null, typeof(SpriteRenderer)))).ToList();
         gm.items = Enumerable.Range(0, 6).Select(i => new ItemSprite { ItemLevel = Enumerable.Range(0, 4).Select(_ => Blank).ToList() }).ToList();
         gm.ALLBOMB_Spirte = Enumerable.Range(0, 6).Select(_ => Blank).ToList();
@@ -144,8 +148,8 @@ public static class Scenes
     }
 
     // What PlayScene and ZhuYe both hold: camera, event system, canvas, UIManager (with ShenHeBan
-    // and the popup parent as child 0), PlayManager, the pool and the music.
-    static Transform Hub(out UIManager um, out PlayManager pm)
+    // and the popup parent as child 0), the pool and the music.
+    static Transform Hub(out UIManager um)
     {
         var cam = Obj("Main Camera", null, typeof(Camera), typeof(CameraSP)).GetComponent<Camera>();
         cam.tag = "MainCamera";
@@ -156,7 +160,6 @@ public static class Scenes
         um = Add<UIManager>("UIManager", canvas);
         um.gameObject.AddComponent<ShenHeBan>();
         Obj("Popups", um.transform);
-        pm = Add<PlayManager>("PlayManager");
         Add<GameObjectPool>("GameObjectPool");
         Add<BGM_Control>("BGM_Control");
         return canvas;
@@ -164,7 +167,8 @@ public static class Scenes
 
     static void PlayScene()
     {
-        var canvas = Hub(out var um, out var pm);
+        var canvas = Hub(out var um);
+        var pm = Add<PlayManager>("PlayManager");
         var field = Obj("GameField", null, typeof(Animation), typeof(GameFieldAnim));
         Obj("Squares", field.transform); Obj("Items", field.transform);
         pm.GameField = field.transform;
@@ -224,11 +228,21 @@ public static class Scenes
 
     static void ZhuYe()
     {
-        var canvas = Hub(out _, out _);
-        Add<ZhuYe>("ZhuYe", canvas);
-        var lvx = Add<LvX>("LvX", canvas);
-        Add<XuanGuan>("XuanGuan", lvx.transform);
-        Add<ShangDianUi>("ShangDianUi", canvas);
+        // The home page's three tabs: home (continue), level select (a chapter tab per 10 levels
+        // over one button grid) and the coin shop.
+        var canvas = Hub(out var um);
+        um.zhuye = Add<ZhuYe>("ZhuYe", canvas).gameObject;
+        um.xuanguan = Obj("xuanguan", canvas);
+        var grid = Add<XuanGuan>("XuanGuan", um.xuanguan.transform);
+        for (int i = 0; i < 4; i++)
+        {
+            var tab = Obj("LvX" + (i + 1), um.xuanguan.transform, typeof(Toggle), typeof(LvX)).GetComponent<LvX>();
+            tab.GetComponent<Toggle>().isOn = i == 0;
+            tab.guankaStart = i * 10 + 1; tab.guankaEnd = i * 10 + 10; tab.maxLv = 1; tab.xuanGuan = grid;
+        }
+        um.xuanguan.SetActive(false);
+        um.shangdian = Add<ShangDianUi>("ShangDianUi", canvas).gameObject;
+        um.shangdian.SetActive(false);
         WireScene();
     }
 

@@ -616,10 +616,14 @@ public class Item : MonoBehaviour
     private IEnumerator TeXiao_SameBomb(BombSynthesisType bombType, int ClickCol, int ClickRow)
     {
         int index = 0;
-        if (PlayManager.playManager.NeighbourBomb.ALLBOMB.Count > 0)
+        // Undoes the 2000 offset from GenSpecial to recover a 消除球's colour: 2003 gives colour 3.
+        // A ball clears its own colour; another piece takes that of the first 消除球 in the group.
+        if (currentType == ItemsTypes.消除球)
         {
-            // Undoes the 2000 offset from GenSpecial to recover the colour of the first 消除球. For
-            // example, 2003 gives colour 3. If the list is empty, index stays 0.
+            index = color - 2000;
+        }
+        else if (PlayManager.playManager.NeighbourBomb.ALLBOMB.Count > 0)
+        {
             index = PlayManager.playManager.NeighbourBomb.ALLBOMB[0].item.color - 2000;
         }
         // A single special piece, or one marked by a flag, fires its own pattern here. Otherwise,
@@ -832,6 +836,7 @@ public class Item : MonoBehaviour
                 }
                 this.square.item = null;
                 Destroy(this.gameObject);
+                yield break;
             }
             else
             {
@@ -1534,6 +1539,7 @@ public class Item : MonoBehaviour
             // code already sees the next layer as the top one.
             Destroy(square.block[square.block.Count - 1], 0.05f);
             square.block.Remove(square.block[square.block.Count - 1]);
+            if (square.block.Count == 0)
             {
                 square.Squaretype = SquareTypes.方块;
             }

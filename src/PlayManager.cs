@@ -275,6 +275,7 @@ public class PlayManager : MonoBehaviour {
 
         NotGen_BalloonCount = GameManager.gameManager.balloonCountTarget;
         destroy_BalloonCount = 0;
+        destroy_BubbleCount = 0;
         BubbleCount = GameManager.gameManager.bubbleCountTarget;
         Debug.Log("paopaoshu"+ GameManager.gameManager.bubbleCountTarget);
         GuoGuanMuBiao = GameManager.gameManager.target;
@@ -311,6 +312,8 @@ public class PlayManager : MonoBehaviour {
     public void InitLevelUi()
     {
         UIManager.uIManager.page_Head.DeFenShuaXin();
+        UIManager.uIManager.page_Head.LvShuaXin();
+        UIManager.uIManager.page_Head.BuShuShuaXin();
     }
 
     /// <summary>

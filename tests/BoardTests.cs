@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using Xunit;
 
@@ -6,7 +7,7 @@ public class BoardTests
     static GameManager Gm => GameManager.gameManager;
     static Square Cell(int r, int c) => Gm.squaresArray[r * Gm.maxCols + c];
 
-    static HashSet<(int, int)> Group(int r, int c)
+    public static HashSet<(int, int)> Group(int r, int c)
     {
         var seen = new HashSet<(int, int)>();
         var todo = new Stack<(int, int)>(new[] { (r, c) });
@@ -23,10 +24,10 @@ public class BoardTests
         return seen;
     }
 
-    /// <summary>The upper cell of a group of two, with a plain piece above it: (row, col).</summary>
-    public static (int, int) Pair()
+    /// <summary>The upper cell of a group of two from a row on, with a plain piece above it: (row, col).</summary>
+    public static (int, int) Pair(int fromRow = 1)
     {
-        for (int r = 1; r < Gm.maxRows; r++)
+        for (int r = fromRow; r < Gm.maxRows; r++)
             for (int c = 0; c < Gm.maxCols; c++)
                 if (Group(r, c).Count == 2 && !Group(r, c).Contains((r - 1, c)) && Cell(r - 1, c).item.currentType == ItemsTypes.颜色)
                     return (r, c);
@@ -58,6 +59,34 @@ public class BoardTests
 public class LevelTests
 {
     [Fact]
+    public void AWinMovesOnToTheNextLevelInPlaceWithItsHeaderAndBubbleCount()
+    {
+        using var play = new Play();
+        UnityEngine.PlayerPrefs.SetInt("OpenLevel", 6);
+        play.ToBoard();
+        var (r, c) = BoardTests.Pair(6);
+        BoardTests.TapCell(play, r, c);
+        play.Wait(3);
+        Assert.True(PlayManager.playManager.destroy_BubbleCount > 0);
+        PlayManager.playManager.DeFen = 6000;
+        (r, c) = BoardTests.Pair();
+        BoardTests.TapCell(play, r, c);
+        play.Wait(4);
+        Assert.Equal(7, UnityEngine.PlayerPrefs.GetInt("OpenLevel"));
+        Assert.Equal(7, UnityEngine.PlayerPrefs.GetInt("LvMax"));
+        var head = UIManager.uIManager.page_Head;
+        Assert.Equal(("7", "25"), (head.txt_Lv.text, head.txt_BuShu.text));
+        // Level 7's bottom rows hold two bubbles each: a clear there takes one and leaves one.
+        (r, c) = Enumerable.Range(0, 8).Select(x => (8, x)).First(p => BoardTests.Group(p.Item1, p.Item2).Count > 1);
+        var cell = GameManager.gameManager.squaresArray[r * GameManager.gameManager.maxCols + c];
+        int popped = BoardTests.Group(r, c).Count(p => p.Item1 >= 7);
+        BoardTests.TapCell(play, r, c);
+        play.Wait(3);
+        Assert.Equal((SquareTypes.泡泡, 1), (cell.Squaretype, cell.block.Count));
+        Assert.Equal((16 - popped).ToString(), head.txt_PaoPaoShu.text);
+    }
+
+    [Fact]
     public void LevelFilesGiveEachTargetItsGoals()
     {
         using var play = new Play();
@@ -71,7 +100,7 @@ public class LevelTests
         Assert.Equal(new[] { Ingredients.qiaokeli, Ingredients.zhuanshi }, gm.ingrTarget);
         gm.LoadDataFromLocal(13);
         Assert.Equal(SquareTypes.默认颜色, gm.levelSquaresFile[0].block);
-        Assert.Equal(SquareTypes.Item1, gm.levelSquaresFile[1].obstacle);
+        Assert.Equal(SquareTypes.Item1, gm.levelSquaresFile[5].obstacle);
     }
 
     [Fact]
@@ -87,5 +116,53 @@ public class LevelTests
         play.Do("click UIGameOverPanel.Add5Bu1");
         Assert.Equal(5, PlayManager.playManager.limitNumber);
         Assert.Null(Play.Active("UIGameOverPanel"));
+    }
+}
+
+public class SpecialsTests
+{
+    static Item At(int r, int c) => GameManager.gameManager.squaresArray[r * GameManager.gameManager.maxCols + c].item;
+    static int[] Row(int r) => Enumerable.Range(0, GameManager.gameManager.maxCols).Select(c => At(r, c).color).ToArray();
+
+    /// <summary>On a level of fixed colours (13: groups of 5, 7 and 9; 25: a rocket group over a bomb group).</summary>
+    static Play OnLevel(int level)
+    {
+        var play = new Play();
+        UnityEngine.PlayerPrefs.SetInt("OpenLevel", level);
+        play.ToBoard();
+        return play;
+    }
+
+    static void Tap(Play play, int r, int c) { BoardTests.TapCell(play, r, c); play.Wait(3); }
+
+    [Fact]
+    public void GroupsOfFiveSevenAndNineMakeARocketABombAndAColourBallThatClearsItsOwnColour()
+    {
+        using var play = OnLevel(13);
+        Tap(play, 0, 2);
+        Tap(play, 2, 3);
+        Tap(play, 4, 4);
+        Assert.Contains(At(2, 2).currentType, new[] { ItemsTypes.火箭_横, ItemsTypes.火箭_竖 });
+        Assert.Equal(ItemsTypes.炸弹, At(3, 3).currentType);
+        Assert.Equal(ItemsTypes.消除球, At(4, 4).currentType);
+        // The bomb's blast sets off the ball beside it: the ball clears colour 2 it was made of,
+        // and the rows below, of colours 0, 1, 3 and 4, stay.
+        var below = Enumerable.Range(5, 4).Select(Row).ToList();
+        Tap(play, 3, 3);
+        Assert.Equal(below, Enumerable.Range(5, 4).Select(Row).ToList());
+    }
+
+    [Fact]
+    public void ARocketTouchingABombFiresOneCrossOfThreeRowsAndColumns()
+    {
+        using var play = OnLevel(25);
+        Tap(play, 1, 2);
+        Tap(play, 2, 2);
+        Assert.Equal(ItemsTypes.炸弹, At(2, 2).currentType);
+        int before = PlayManager.playManager.DeFen;
+        Tap(play, 1, 2);
+        Assert.Equal(20, UnityEngine.Engine.Objects().Count(g => g.name == "huoJianBoomTeXiao(Clone)"));
+        Assert.True(PlayManager.playManager.DeFen > before);
+        Assert.DoesNotContain(Enumerable.Range(0, 9).SelectMany(r => Enumerable.Range(0, 8).Select(c => At(r, c).currentType)), t => t == ItemsTypes.炸弹);
     }
 }
