@@ -179,7 +179,7 @@ public static class Scenes
         um.winPanel = Add<UiWinPanel>("UiWinPanel", canvas); um.winPanel.gameObject.SetActive(false);
         um.gameOverPanel = Add<UIGameOverPanel>("UIGameOverPanel", canvas); um.gameOverPanel.gameObject.SetActive(false);
         var sz = Add<SheZhiYouXiZhong>("SheZhi", canvas);
-        um.shezhi = sz.gameObject; um.sheZhiYouXiZhong = sz; sz.gameObject.SetActive(false);
+        um.shezhi = sz.shezhi = sz.gameObject; um.sheZhiYouXiZhong = sz; sz.gameObject.SetActive(false);
         var farm = Add<JiAllCount>("JiAllCount", canvas);
         um.jiAllCount = farm;
         var row = Obj("JiWo", farm.transform).transform;

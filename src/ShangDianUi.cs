@@ -42,6 +42,7 @@ public class ShangDianUi : MonoBehaviour
             cuiziCount = PlayerPrefs.GetInt("CuiZiCount", 0) + 1;
             PlayerPrefs.SetInt("CuiZiCount", cuiziCount);
             PlayerPrefs.Save();
+            ShangDianShuaXin();
         }
         else
         {
@@ -63,6 +64,7 @@ public class ShangDianUi : MonoBehaviour
             huojianshuCount = PlayerPrefs.GetInt("HuoJianShuCount", 0) + 1;
             PlayerPrefs.SetInt("HuoJianShuCount", huojianshuCount);
             PlayerPrefs.Save();
+            ShangDianShuaXin();
         }
         else
         {
@@ -79,6 +81,7 @@ public class ShangDianUi : MonoBehaviour
             huojianhenCount = PlayerPrefs.GetInt("HuoJianHenCount", 0) + 1;
             PlayerPrefs.SetInt("HuoJianHenCount", huojianhenCount);
             PlayerPrefs.Save();
+            ShangDianShuaXin();
         }
         else
         {
@@ -95,6 +98,7 @@ public class ShangDianUi : MonoBehaviour
             shuaxinCount = PlayerPrefs.GetInt("ShuaXinCount", 0) + 1;
             PlayerPrefs.SetInt("ShuaXinCount", shuaxinCount);
             PlayerPrefs.Save();
+            ShangDianShuaXin();
         }
         else
         {

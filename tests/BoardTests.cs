@@ -166,3 +166,40 @@ public class SpecialsTests
         Assert.DoesNotContain(Enumerable.Range(0, 9).SelectMany(r => Enumerable.Range(0, 8).Select(c => At(r, c).currentType)), t => t == ItemsTypes.炸弹);
     }
 }
+
+public class ObstacleTests
+{
+    static Square Cell(int r, int c) => GameManager.gameManager.squaresArray[r * GameManager.gameManager.maxCols + c];
+
+    /// <summary>A plain group of two or more with a cell the test looks for beside it: (tap row, col, target row, col).</summary>
+    static (int, int, int, int) GroupBeside(System.Func<Square, bool> target)
+    {
+        var gm = GameManager.gameManager;
+        for (int r = 0; r < gm.maxRows; r++)
+            for (int c = 0; c < gm.maxCols; c++)
+            {
+                if (Cell(r, c).item == null || Cell(r, c).item.currentType != ItemsTypes.颜色 || Cell(r, c).Squaretype != SquareTypes.方块) continue;
+                foreach (var (y, x) in BoardTests.Group(r, c))
+                    foreach (var (dy, dx) in new[] { (1, 0), (-1, 0), (0, 1), (0, -1) })
+                        if (y + dy >= 0 && y + dy < gm.maxRows && x + dx >= 0 && x + dx < gm.maxCols && BoardTests.Group(r, c).Count > 1 && target(Cell(y + dy, x + dx)))
+                            return (r, c, y + dy, x + dx);
+            }
+        throw new Xunit.Sdk.XunitException("no group beside the target\n" + Host.Show());
+    }
+
+    [Theory]
+    [InlineData(8)]
+    [InlineData(10)]
+    public void ABalloonOrACrateBesideAClearedGroupGoes(int level)
+    {
+        using var play = new Play();
+        UnityEngine.PlayerPrefs.SetInt("OpenLevel", level);
+        play.ToBoard();
+        var (r, c, tr, tc) = GroupBeside(s => s.Squaretype == SquareTypes.木箱 || s.item != null && s.item.currentType == ItemsTypes.qiqiu);
+        var balloon = Cell(tr, tc).item;
+        BoardTests.TapCell(play, r, c);
+        play.Wait(3);
+        if (level == 8) Assert.True(balloon == null, "the balloon popped");
+        else Assert.Equal(SquareTypes.方块, Cell(tr, tc).Squaretype);
+    }
+}
