@@ -104,7 +104,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void RunningOutOfMovesShowsGameOverAndContinueGivesFive()
+    public void RunningOutOfMovesShowsGameOverWhereContinueGivesFiveAndHomeLeaves()
     {
         using var play = new Play();
         play.ToBoard();
@@ -116,6 +116,13 @@ public class LevelTests
         play.Do("click UIGameOverPanel.Add5Bu1");
         Assert.Equal(5, PlayManager.playManager.limitNumber);
         Assert.Null(Play.Active("UIGameOverPanel"));
+        PlayManager.playManager.limitNumber = 1;
+        (r, c) = BoardTests.Pair();
+        BoardTests.TapCell(play, r, c);
+        play.Wait(3);
+        play.Do("click UIGameOverPanel.LoadZhuYe");
+        play.Wait(1);
+        Assert.Equal("ZhuYe", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 }
 

@@ -109,4 +109,19 @@ public class SettingsTests
         Assert.True(piece == null, "smashed");
         Assert.Equal((100, 25), (PlayManager.playManager.DeFen, PlayManager.playManager.limitNumber));
     }
+
+    [Fact]
+    public void InReviewModeABoosterIsBoughtForVouchersAndRefusedWhenShort()
+    {
+        using var play = new Play(configStatus: 3);
+        RewardTests.WithCoupons(play, 1500);
+        play.Do("click UIPage_Tail.CuiZiDaoJuShiYong");
+        Assert.NotNull(Play.Active("goumaicuizijiemian"));
+        play.Do("click UIPage_Tail.CuiZiDaoJuGouMai_ShenHe");
+        Assert.Equal((1, 500), (PlayerPrefs.GetInt("CuiZiCount"), PlayerPrefs.GetInt("hongbaoAllcount")));
+        play.Do("click UIPage_Tail.HuoJianShuDaoJuShiYong");
+        play.Do("click UIPage_Tail.HuoJianShuDaoJuShiYong_ShenHe");
+        Assert.NotNull(Play.Active("jidanbuzu(Clone)"));
+        Assert.Equal((0, 500), (PlayerPrefs.GetInt("HuoJianShuCount"), PlayerPrefs.GetInt("hongbaoAllcount")));
+    }
 }

@@ -153,7 +153,7 @@ public class RewardTests
     }
 
     /// <summary>A player who has <paramref name="hb"/> coupons, started again so the client loads them.</summary>
-    static void WithCoupons(Play play, int hb)
+    internal static void WithCoupons(Play play, int hb)
     {
         play.ToBoard();
         play.Server.Users.Values.Single().hb = hb;
