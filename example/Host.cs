@@ -47,7 +47,8 @@ public static class Host
         target = target.Substring(slash + 1);
         var dot = target.LastIndexOf('.');
         var type = typeof(UIManager).Assembly.GetType(target.Substring(0, dot)) ?? throw new ArgumentException("no type " + target.Substring(0, dot));
-        var all = Engine.Objects().Where(g => name == null || g.name == name).ToList();
+        // A disabled button takes no press.
+        var all = Engine.Objects().Where(g => (name == null || g.name == name) && g.GetComponent<Button>()?.interactable != false).ToList();
         var comp = all.Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? all.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no live " + type.Name);
