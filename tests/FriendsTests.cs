@@ -7,7 +7,8 @@ using Xunit;
 
 public class FriendsTests
 {
-    static void LoginAs(Play play, string account, string inviter = null)
+    /// <summary>The login button pressed again, for another WeChat account (invited by <paramref name="inviter"/>).</summary>
+    internal static void LoginAs(Play play, string account, string inviter = null)
     {
         Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", account);
         Environment.SetEnvironmentVariable("PARENT_ID", inviter);

@@ -106,11 +106,7 @@ public class LoginChecksTests
         Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt("zhidongdenglu"));
         Assert.Equal("", HuoDuanJieKou.token);
-        System.Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", "player2");
-        play.Do("click WXdenglu.toggle");
-        play.Do("click WXdenglu.XuanZeQueDing");
-        play.Do("click WXdenglu.WechatMandate");
-        play.Wait(3);
+        FriendsTests.LoginAs(play, "player2");
         Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
         Assert.Equal("10002", PlayerInfoData.playerInfoData.Get_userID());
     }
