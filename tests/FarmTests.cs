@@ -12,7 +12,8 @@ public class FarmTests
     {
         using var play = new Play();
         play.ToBoard();
-        Assert.Equal(2, PlayerPrefs.GetInt("JiWoLV0"));
+        // The tutorial's two steps: the first nest unlocked without a video, the tutorial marked done.
+        Assert.Equal((2, 1), (PlayerPrefs.GetInt("JiWoLV0"), PlayerPrefs.GetInt("isXinShouYinDao")));
         play.Wait(125);
         Assert.Equal(3, PlayerPrefs.GetInt("JiWoLV0"));
         var user = play.Server.Users.Values.Single();

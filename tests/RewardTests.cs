@@ -196,4 +196,30 @@ public class RewardTests
         Assert.Equal("2026-12-01", Play.Active("TiXianJiLuItem1").GetComponent<TiXianJiLuItem>().tixianshijian.text);
         Assert.Equal("", Play.Active("TiXianJiLuItem2").GetComponent<TiXianJiLuItem>().tixianshijian.text);
     }
+
+    [Fact]
+    public void AWithdrawalAsksForTheRealNameFirstAndGoesOnOnceItPasses()
+    {
+        using var play = new Play(needIdentifyCard: true);
+        play.Do("click WXdenglu.ZhiYinNoShow");
+        play.Do("click WXdenglu.toggle");
+        play.Do("click WXdenglu.XuanZeQueDing");
+        play.Do("click WXdenglu.WechatMandate");
+        play.Wait(1);
+        play.Do("click WXdenglu.ShengFengZhengRenZhengTiaoGuo");
+        play.Wait(3);
+        play.Do("click XinRenHongBao.xinRenHongBaoGuan");
+        play.Do("click UIManager.TiXianJieMianShow");
+        play.Do("click TiXianControl.TiXianBtn");
+        Assert.NotNull(Play.Active("shengFengZhengRenZheng"));
+        play.Do("click UIManager.ShengFengZhengRenZheng");
+        Assert.NotNull(Play.Active("qingshuruzhengque(Clone)"));
+        play.Do("click UIManager.Name 张三");
+        play.Do("click UIManager.shengFengHao 11010519491231002X");
+        play.Do("click UIManager.ShengFengZhengRenZheng");
+        play.Wait(1);
+        Assert.True(play.Server.Users.Values.Single().identified);
+        Assert.Null(Play.Active("shengFengZhengRenZheng"));
+        Assert.NotNull(Play.Active("yuerbuzu(Clone)"));
+    }
 }
