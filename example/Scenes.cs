@@ -192,7 +192,11 @@ public static class Scenes
             return nest;
         }).ToList();
         var kaiping = Add<JiaZaiKaiPing>("JiaZaiKaiPing", canvas);
-        Add<lunbo>("lunbo", canvas);
+        // The broadcast strip scrolls on a loop whose events draw the next line of each text.
+        var strip = new AnimationClip { wrapMode = WrapMode.Loop };
+        strip.AddEvent(new AnimationEvent { time = 2, functionName = "Text1" });
+        strip.AddEvent(new AnimationEvent { time = 4, functionName = "Text2" });
+        Obj("lunbo", canvas, typeof(lunbo), typeof(Animation)).GetComponent<Animation>().clip = strip;
         Add<UISP>("UISP", canvas);
         WireScene();
         var roll = um.DaZhuangPan.transform;

@@ -42,12 +42,18 @@ public class RewardTests
     }
 
     [Fact]
-    public void TheBroadcastStripStartsOnTwoDifferentLines()
+    public void TheBroadcastStripShowsTwoDifferentLinesAndScrolls()
     {
         using var play = new Play();
         play.Login();
-        Assert.Equal("玩家10086提现了0.3元", Play.Active("text1").GetComponent<Text>().text);
-        Assert.Equal("玩家20233提现了1元", Play.Active("text2").GetComponent<Text>().text);
+        string[] Lines() => new[] { Play.Active("text1").GetComponent<Text>().text, Play.Active("text2").GetComponent<Text>().text };
+        var first = Lines();
+        Assert.NotEqual(first[0], first[1]);
+        Assert.All(first, line => Assert.Contains(line, PlayerInfoData.playerInfoData.withdraw_User_Broadcast));
+        play.Wait(4);
+        var next = Lines();
+        Assert.NotEqual(next[0], next[1]);
+        Assert.NotEqual(first, next);
     }
 
     static GongXiHuoDe Claim(Play play)

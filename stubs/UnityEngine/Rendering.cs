@@ -185,9 +185,11 @@ namespace UnityEngine
         }
     }
     public class AnimationEvent { public float time; public string functionName; }
+    public enum WrapMode { Once = 1, Loop = 2 }
     public class AnimationClip : Object
     {
         public bool legacy;
+        public WrapMode wrapMode = WrapMode.Once;
         internal readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
         internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
         public float length => Math.Max(curves.Count == 0 ? 0 : curves.Max(c => c.curve.keys.LastOrDefault().time), events.Count == 0 ? 0 : events.Max(e => e.time));
@@ -219,7 +221,10 @@ namespace UnityEngine
             float before = time; time += dt;
             var current = playing;
             Apply(time, before);
-            if (time >= current.length && playing == current) playing = null;
+            if (time >= current.length && playing == current)
+            {
+                if (current.wrapMode == WrapMode.Loop) time -= current.length; else playing = null;
+            }
         }
         void Apply(float t, float before)
         {
