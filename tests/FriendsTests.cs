@@ -74,13 +74,29 @@ public class FriendsTests
         Assert.Equal("10", Play.Active("GongXianZhiItemInfo0").GetComponent<GongXianZhiItemInfo>().tixianjiner.text);
     }
 
+    /// <summary>What a phone's camera reads from the QR code on a picture.</summary>
+    static string Scan(Texture2D picture)
+    {
+        var rgb = new byte[picture.width * picture.height * 3];
+        for (int y = 0; y < picture.height; y++)
+            for (int x = 0; x < picture.width; x++)
+            {
+                var c = picture.GetPixel(x, picture.height - 1 - y);
+                int k = (y * picture.width + x) * 3;
+                (rgb[k], rgb[k + 1], rgb[k + 2]) = ((byte)(c.r * 255), (byte)(c.g * 255), (byte)(c.b * 255));
+            }
+        var source = new ZXing.RGBLuminanceSource(rgb, picture.width, picture.height, ZXing.RGBLuminanceSource.BitmapFormat.RGB24);
+        return new ZXing.BarcodeReaderGeneric { Options = { TryHarder = true } }.Decode(source)?.Text;
+    }
+
     [Fact]
-    public void ThePosterIsSharedToFriendsAndMomentsAndTheLinkCopied()
+    public void ThePosterCarriesTheInviteQrAndIsSharedToFriendsAndMomentsAndTheLinkCopied()
     {
         using var play = new Play();
         play.ToBoard();
         play.Do("click UIManager.FengXiangJieMianShow");
         play.Wait(2);
+        Assert.Equal(PlayerInfoData.playerInfoData.invite_url, Scan(Play.Active("fengxiangjiemian").GetComponent<FenXiangJieMian>().hechengtu));
         play.Do("click FenXiangJieMian.FenXiangWeiXi");
         play.Do("click FenXiangJieMian.FenXiangPYQ");
         play.Do("click FenXiangJieMian.FuZhiWenZi");
