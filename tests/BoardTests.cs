@@ -178,8 +178,9 @@ public class ObstacleTests
 {
     static Square Cell(int r, int c) => GameManager.gameManager.squaresArray[r * GameManager.gameManager.maxCols + c];
 
-    /// <summary>A plain group of two or more with a cell the test looks for beside it: (tap row, col, target row, col).</summary>
-    static (int, int, int, int) GroupBeside(System.Func<Square, bool> target)
+    /// <summary>A group of two or more tapped on a plain cell, with a cell the test looks for in it
+    /// (<paramref name="inGroup"/>) or beside it: (tap row, col, target row, col).</summary>
+    static (int, int, int, int) GroupBeside(System.Func<Square, bool> target, bool inGroup)
     {
         var gm = GameManager.gameManager;
         for (int r = 0; r < gm.maxRows; r++)
@@ -187,26 +188,46 @@ public class ObstacleTests
             {
                 if (Cell(r, c).item == null || Cell(r, c).item.currentType != ItemsTypes.颜色 || Cell(r, c).Squaretype != SquareTypes.方块) continue;
                 foreach (var (y, x) in BoardTests.Group(r, c))
-                    foreach (var (dy, dx) in new[] { (1, 0), (-1, 0), (0, 1), (0, -1) })
+                    foreach (var (dy, dx) in inGroup ? new[] { (0, 0) } : new[] { (1, 0), (-1, 0), (0, 1), (0, -1) })
                         if (y + dy >= 0 && y + dy < gm.maxRows && x + dx >= 0 && x + dx < gm.maxCols && BoardTests.Group(r, c).Count > 1 && target(Cell(y + dy, x + dx)))
                             return (r, c, y + dy, x + dx);
             }
-        throw new Xunit.Sdk.XunitException("no group beside the target\n" + Host.Show());
+        throw new Xunit.Sdk.XunitException("no group at the target\n" + Host.Show());
     }
 
     [Theory]
     [InlineData(8)]
+    [InlineData(9)]
     [InlineData(10)]
-    public void ABalloonOrACrateBesideAClearedGroupGoes(int level)
+    public void ABalloonOrACrateBesideAClearedGroupOrIceInItIsHit(int level)
     {
         using var play = new Play();
         UnityEngine.PlayerPrefs.SetInt("OpenLevel", level);
         play.ToBoard();
-        var (r, c, tr, tc) = GroupBeside(s => s.Squaretype == SquareTypes.木箱 || s.item != null && s.item.currentType == ItemsTypes.qiqiu);
-        var balloon = Cell(tr, tc).item;
+        var (r, c, tr, tc) = GroupBeside(s => s.Squaretype == SquareTypes.木箱 || s.Squaretype == SquareTypes.WIREBLOCK || s.item != null && s.item.currentType == ItemsTypes.qiqiu, level == 9);
+        var (type, item) = (Cell(tr, tc).Squaretype, Cell(tr, tc).item);
         BoardTests.TapCell(play, r, c);
         play.Wait(3);
-        if (level == 8) Assert.True(balloon == null, "the balloon popped");
-        else Assert.Equal(SquareTypes.方块, Cell(tr, tc).Squaretype);
+        // A balloon beside the group pops; ice round a piece of the group cracks (a second hit
+        // frees it); a crate beside it breaks.
+        if (level == 8) Assert.True(item == null, "the balloon popped");
+        else Assert.Equal(level == 9 ? SquareTypes.WIREBLOCK1 : SquareTypes.方块, Cell(tr, tc).Squaretype);
+    }
+
+    [Fact]
+    public void ACollectibleBroughtDownToTheBottomRowIsCollected()
+    {
+        using var play = new Play();
+        UnityEngine.PlayerPrefs.SetInt("OpenLevel", 14);
+        play.ToBoard();
+        var gm = GameManager.gameManager;
+        int col = Enumerable.Range(0, gm.maxCols).First(c => Enumerable.Range(0, gm.maxRows).Any(r => Cell(r, c).item.currentType == ItemsTypes.qiaokeli));
+        play.Do("click UIPage_Tail.HuoJianShuDaoJuShiYong");
+        play.Wait(1);
+        play.Do("click UIPage_Tail.HuoJianShuDaoJuShiYong");
+        BoardTests.TapCell(play, gm.maxRows - 1, col);
+        play.Wait(4);
+        Assert.Equal(Ingredients.qiaokeli, PlayManager.playManager.ingrTarget[0]);
+        Assert.Equal(2, PlayManager.playManager.ingrCountTarget[0]);
     }
 }
