@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -262,22 +261,17 @@ public static class Scenes
         return Engine.Objects().SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(m => m.GetType().Assembly == typeof(UIManager).Assembly);
     }
 
-    static IEnumerable<FieldInfo> Fields(object c) => c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-        .Where(f => !f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))));
-
-    static bool Serializable(Type t) => t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(UnityEngine.Object).IsAssignableFrom(t) || t.IsSerializable;
-
     /// <summary>What the editor gives a component: serialized defaults and a blank placeholder for each reference.</summary>
     public static void Wire(Component c)
     {
-        foreach (var f in Fields(c))
+        foreach (var f in Engine.SerializedFields(c.GetType()))
         {
             if (f.GetValue(c) != null) continue;
             var t = f.FieldType; var key = c.GetType().Name + "." + f.Name;
             object v = null;
             if (t == typeof(string)) v = "";
-            else if (t.IsArray && Serializable(t.GetElementType())) v = Array.CreateInstance(t.GetElementType(), 0);
-            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0])) v = Activator.CreateInstance(t);
+            else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(t);
             else if (t == typeof(Sprite)) v = Blank;
             else if (t == typeof(Texture2D)) v = new Texture2D(750, 1334) { name = f.Name };
             else if (t == typeof(AudioClip)) v = new AudioClip();
@@ -311,7 +305,7 @@ public static class Scenes
     // References to the game's own scripts point at the one in the scene, as wired in the editor.
     static void Link(Component c, List<MonoBehaviour> all)
     {
-        foreach (var f in Fields(c))
+        foreach (var f in Engine.SerializedFields(c.GetType()))
             if (f.GetValue(c) == null && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType))
             {
                 var found = all.FirstOrDefault(m => f.FieldType.IsInstanceOfType(m) && m != c);

@@ -57,26 +57,10 @@ namespace UnityEngine
             return original is GameObject ? copy : map[original];
         }
 
-        // Copies what Unity serializes: public or [SerializeField] fields of serializable types,
-        // references into the copied hierarchy pointing at their copies.
+        // Copies what Unity serializes, references into the copied hierarchy pointing at their copies.
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            for (var type = from.GetType(); type != null && type.Assembly != typeof(Object).Assembly; type = type.BaseType)
-                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))) continue;
-                    if (!Serializable(f.FieldType)) continue;
-                    f.SetValue(to, CopyValue(f.GetValue(from), map));
-                }
-        }
-
-        static bool Serializable(Type t)
-        {
-            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-            if (t.IsArray) return Serializable(t.GetElementType());
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract) return false;
-            return t.IsValueType ? t.Namespace == "UnityEngine" || t.IsSerializable : t.IsSerializable;
+            foreach (var f in Engine.SerializedFields(from.GetType())) f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 
         static object CopyValue(object v, Dictionary<Object, Object> map)

@@ -26,6 +26,25 @@ namespace UnityEngine
         /// <summary>Host: every object of the loaded scenes, active or not, in creation order.</summary>
         public static IEnumerable<GameObject> Objects() => AllObjects();
 
+        /// <summary>What Unity serializes on a script (what Instantiate copies and the editor fills
+        /// in): public or [SerializeField] fields of serializable types, base scripts included.</summary>
+        public static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (; type != null && type.Assembly != typeof(Object).Assembly; type = type.BaseType)
+                foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && Serializable(f.FieldType))
+                        yield return f;
+        }
+
+        static bool Serializable(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray) return Serializable(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+            if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract) return false;
+            return t.IsValueType ? t.Namespace == "UnityEngine" || t.IsSerializable : t.IsSerializable;
+        }
+
         /// <summary>Clears every object, scene and time, as a fresh start of the player.</summary>
         public static void Reset()
         {
