@@ -62,8 +62,7 @@ public class LevelTests
     public void AWinMovesOnToTheNextLevelInPlaceWithItsHeaderAndBubbleCount()
     {
         using var play = new Play();
-        UnityEngine.PlayerPrefs.SetInt("OpenLevel", 6);
-        play.ToBoard();
+        play.ToBoard(6);
         var (r, c) = BoardTests.Pair(6);
         BoardTests.TapCell(play, r, c);
         play.Wait(3);
@@ -131,21 +130,13 @@ public class SpecialsTests
     static Item At(int r, int c) => GameManager.gameManager.squaresArray[r * GameManager.gameManager.maxCols + c].item;
     static int[] Row(int r) => Enumerable.Range(0, GameManager.gameManager.maxCols).Select(c => At(r, c).color).ToArray();
 
-    /// <summary>On a level of fixed colours (13: groups of 5, 7 and 9; 25: a rocket group over a bomb group).</summary>
-    static Play OnLevel(int level)
-    {
-        var play = new Play();
-        UnityEngine.PlayerPrefs.SetInt("OpenLevel", level);
-        play.ToBoard();
-        return play;
-    }
-
     static void Tap(Play play, int r, int c) { BoardTests.TapCell(play, r, c); play.Wait(3); }
 
     [Fact]
     public void GroupsOfFiveSevenAndNineMakeARocketABombAndAColourBallThatClearsItsOwnColour()
     {
-        using var play = OnLevel(13);
+        using var play = new Play();
+        play.ToBoard(13); // fixed colours: groups of 5, 7 and 9
         Tap(play, 0, 2);
         Tap(play, 2, 3);
         Tap(play, 4, 4);
@@ -162,7 +153,8 @@ public class SpecialsTests
     [Fact]
     public void ARocketTouchingABombFiresOneCrossOfThreeRowsAndColumns()
     {
-        using var play = OnLevel(25);
+        using var play = new Play();
+        play.ToBoard(25); // fixed colours: a rocket group over a bomb group
         Tap(play, 1, 2);
         Tap(play, 2, 2);
         Assert.Equal(ItemsTypes.炸弹, At(2, 2).currentType);
@@ -202,8 +194,7 @@ public class ObstacleTests
     public void ABalloonOrACrateBesideAClearedGroupOrIceInItIsHit(int level)
     {
         using var play = new Play();
-        UnityEngine.PlayerPrefs.SetInt("OpenLevel", level);
-        play.ToBoard();
+        play.ToBoard(level);
         var (r, c, tr, tc) = GroupBeside(s => s.Squaretype == SquareTypes.木箱 || s.Squaretype == SquareTypes.WIREBLOCK || s.item != null && s.item.currentType == ItemsTypes.qiqiu, level == 9);
         var (type, item) = (Cell(tr, tc).Squaretype, Cell(tr, tc).item);
         BoardTests.TapCell(play, r, c);
@@ -218,8 +209,7 @@ public class ObstacleTests
     public void ACollectibleBroughtDownToTheBottomRowIsCollected()
     {
         using var play = new Play();
-        UnityEngine.PlayerPrefs.SetInt("OpenLevel", 14);
-        play.ToBoard();
+        play.ToBoard(14);
         var gm = GameManager.gameManager;
         int col = Enumerable.Range(0, gm.maxCols).First(c => Enumerable.Range(0, gm.maxRows).Any(r => Cell(r, c).item.currentType == ItemsTypes.qiaokeli));
         play.Do("click UIPage_Tail.HuoJianShuDaoJuShiYong");

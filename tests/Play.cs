@@ -43,9 +43,11 @@ public sealed class Play : IDisposable
         Wait(3);
     }
 
-    /// <summary>Logged in and on the board with the new-user popup and the tutorial closed.</summary>
-    public void ToBoard()
+    /// <summary>Logged in and on the board (of <paramref name="level"/> if given) with the new-user
+    /// popup and the tutorial closed.</summary>
+    public void ToBoard(int level = 0)
     {
+        if (level > 0) PlayerPrefs.SetInt("OpenLevel", level);
         Login();
         Do("click XinRenHongBao.xinRenHongBaoGuan");
         Do("click UIManager.Xinshouyindao1NoShow");
