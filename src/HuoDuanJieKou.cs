@@ -346,6 +346,7 @@ public class HuoDuanJieKou : MonoBehaviour
                     {
                         Debug.Log("加载信息成功");
                         token = "";
+                        isInIt = isGetUser = isInviteIndex = isInviteInfo = false;
                         PlayerPrefs.SetInt("zhidongdenglu", 0);
                         PlayerPrefs.SetString("token", "");
                         PlayerPrefs.SetString("SetTime", DateTime.Now.ToShortTimeString());
@@ -959,8 +960,9 @@ public class HuoDuanJieKou : MonoBehaviour
                         playerInfoData.need_identify_card = false;
                         if (_HuiDiao != null)
                         {
-                            _HuiDiao();
+                            HUIDIAO huiDiao = _HuiDiao;
                             _HuiDiao = null;
+                            huiDiao();
                         }
                         if (shibai_HuiDiao != null)
                         {
@@ -1349,7 +1351,10 @@ public class HuoDuanJieKou : MonoBehaviour
                         playerInfoData.Set_userID(httpReturnData.data.user_id);
                         playerInfoData.Set_userName(httpReturnData.data.nick_name);
                         playerInfoData.head = httpReturnData.data.head;
-                        playerInfoData.Set_hongbaoAllcount(httpReturnData.data.hb);
+                        if (playerInfoData.config_status != 3)
+                        {
+                            playerInfoData.Set_hongbaoAllcount(httpReturnData.data.hb);
+                        }
                         playerInfoData.Set_qiandaotianshu(httpReturnData.data.daily_sign_num);
                         playerInfoData.Set_isChuShiHongBaoLingQu(httpReturnData.data.is_get_newer_gift);
                         playerInfoData.Set_dazhuanpan_daycount(httpReturnData.data.turntable_times);

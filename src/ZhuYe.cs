@@ -12,7 +12,7 @@ public class ZhuYe : MonoBehaviour
     public void GameStart()
     {
         BGM_Control.bGM_Control.UIBGM();
-        GameManager.gameManager.openLevel= PlayerPrefs.GetInt("LvMax", 1);
+        GameManager.gameManager.openLevel= Mathf.Clamp(PlayerPrefs.GetInt("LvMax", 1), 1, 40);
         SceneManager.LoadScene("PlayScene");
     }
 

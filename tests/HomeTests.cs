@@ -42,15 +42,21 @@ public class HomeTests
     }
 
     [Fact]
-    public void ContinueFromHomeOpensTheHighestLevelReached()
+    public void ContinueFromHomeOpensTheHighestLevelReachedAndTheLastOnceAllAreWon()
     {
         using var play = new Play();
         PlayerPrefs.SetInt("LvMax", 5);
         ToHome(play);
         play.Do("click ZhuYe.GameStart");
         play.Wait(2);
-        Assert.Equal(5, GameManager.gameManager.openLevel);
         Assert.Equal("5", UIManager.uIManager.page_Head.txt_Lv.text);
+        PlayerPrefs.SetInt("LvMax", 41);
+        play.Do("click UIManager.SheZhiShow");
+        play.Do("click SheZhiYouXiZhong.ZhuYe");
+        play.Wait(1);
+        play.Do("click ZhuYe.GameStart");
+        play.Wait(2);
+        Assert.Equal("40", UIManager.uIManager.page_Head.txt_Lv.text);
     }
 
     [Fact]
@@ -111,10 +117,14 @@ public class SettingsTests
     }
 
     [Fact]
-    public void InReviewModeABoosterIsBoughtForVouchersAndRefusedWhenShort()
+    public void InReviewModeVouchersOutlastARestartAndBuyABoosterAndAreRefusedWhenShort()
     {
         using var play = new Play(configStatus: 3);
-        RewardTests.WithCoupons(play, 1500);
+        play.ToBoard();
+        PlayerPrefs.SetInt("hongbaoAllcount", 1500);
+        PlayerPrefs.Save();
+        Host.Start();
+        play.Wait(3);
         play.Do("click UIPage_Tail.CuiZiDaoJuShiYong");
         Assert.NotNull(Play.Active("goumaicuizijiemian"));
         play.Do("click UIPage_Tail.CuiZiDaoJuGouMai_ShenHe");

@@ -97,7 +97,7 @@ public class LoginChecksTests
     }
 
     [Fact]
-    public void LogoutReturnsToLoginAndASecondLoginReachesTheOtherAccount()
+    public void LogoutReturnsToLoginAndTheNextLoginWaitsForAllItsDataAndReachesTheOtherAccount()
     {
         using var play = new Play();
         play.Login();
@@ -106,20 +106,38 @@ public class LoginChecksTests
         Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt("zhidongdenglu"));
         Assert.Equal("", HuoDuanJieKou.token);
+        play.Server.Refused.Add("/game/getUser");
+        System.Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", "player2");
+        play.Do("click WXdenglu.toggle");
+        play.Do("click WXdenglu.XuanZeQueDing");
+        play.Do("click WXdenglu.WechatMandate");
+        play.Wait(0.5f);
+        Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
+        Assert.Equal("服务器繁忙", Play.Active("cuowutishi").GetComponent<Cuowutishi>().cuowutext.text);
+        play.Server.Refused.Clear();
+        Host.Start();
         FriendsTests.LoginAs(play, "player2");
         Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
         Assert.Equal("10002", PlayerInfoData.playerInfoData.Get_userID());
     }
 
     [Fact]
-    public void AReturningPlayerIsLoggedInAtStartAndTheSplashAdShowsAndCloses()
+    public void AReturningPlayerIsLoggedInAtStartWithTheDataTheServerKeptAndTheSplashAdShowsAndCloses()
     {
         using var play = new Play();
         play.Login();
-        System.Linq.Enumerable.Single(play.Server.Users.Values).newer_gift = true;
+        play.Do("click XinRenHongBao.DianJiXinRenHongBao");
+        play.Wait(1);
+        play.Do("click GongXiHuoDe.DianJiKaiXinHuoDe");
+        play.Wait(1);
+        play.Server.Dispose();
+        using var server = new GameServer.Server(Application.persistentDataPath);
+        System.Environment.SetEnvironmentVariable("WEB_BASE_URL", server.BaseUrl);
         Host.Start();
         play.Wait(3);
         Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
+        Assert.Equal("10001", PlayerInfoData.playerInfoData.Get_userID());
+        Assert.Equal(3000, PlayerInfoData.playerInfoData.Get_hongbaoAllcount());
         Assert.Contains("splash ad slot-CL0692937 shown and closed", AndroidActivity.Calls);
         Assert.Null(Play.Active("kaipin"));
     }

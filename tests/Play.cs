@@ -12,9 +12,9 @@ public sealed class Play : IDisposable
 
     public Play(int configStatus = 1, bool needIdentifyCard = false, int seed = 1)
     {
-        Server = new GameServer.Server { ConfigStatus = configStatus, NeedIdentifyCard = needIdentifyCard };
-        Environment.SetEnvironmentVariable("WEB_BASE_URL", Server.BaseUrl);
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Server = new GameServer.Server(Application.persistentDataPath) { ConfigStatus = configStatus, NeedIdentifyCard = needIdentifyCard };
+        Environment.SetEnvironmentVariable("WEB_BASE_URL", Server.BaseUrl);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         UnityEngine.Debug.Quiet = Environment.GetEnvironmentVariable("VERBOSE") != "1";
         AndroidActivity.Calls.Clear();

@@ -214,6 +214,11 @@ public class RewardTests
         play.Wait(1);
         play.Do("click WXdenglu.ShengFengZhengRenZhengTiaoGuo");
         play.Wait(3);
+        play.Server.Users.Values.Single().hb = 5000;
+        Host.Start();
+        play.Wait(1);
+        play.Do("click WXdenglu.ShengFengZhengRenZhengTiaoGuo");
+        play.Wait(3);
         play.Do("click XinRenHongBao.xinRenHongBaoGuan");
         play.Do("click UIManager.TiXianJieMianShow");
         play.Do("click TiXianControl.TiXianBtn");
@@ -223,9 +228,10 @@ public class RewardTests
         play.Do("click UIManager.Name 张三");
         play.Do("click UIManager.shengFengHao 11010519491231002X");
         play.Do("click UIManager.ShengFengZhengRenZheng");
-        play.Wait(1);
+        play.Wait(2);
         Assert.True(play.Server.Users.Values.Single().identified);
         Assert.Null(Play.Active("shengFengZhengRenZheng"));
-        Assert.NotNull(Play.Active("yuerbuzu(Clone)"));
+        Assert.Equal("￥ 0.3", Play.Active("TiXianChengGong_text").GetComponent<Text>().text);
+        Assert.Single(play.Server.Users.Values.Single().withdrawals);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game's server (not the real one): answers every endpoint the client calls,
-// on 127.0.0.1, from its own state in memory. Replies are {"code","message","data"} as the client
+// on 127.0.0.1, from its own state, kept in server.json in the game's persistent folder (the folder
+// given, else PERSISTENT_DATA_PATH, else ./persistent) and read back when it starts. Replies are {"code","message","data"} as the client
 // reads them. Settings (environment): CONFIG_STATUS (1 real, 2 trial, 3 review; default 1),
 // NEED_IDENTIFY_CARD (1 = a new login must pass the real-name check), APP_VERSION (newest version;
 // default: the client's own), APP_FORCE_UPDATE (1 = must update), AD_ADVERTISER (1 or 5).
@@ -45,12 +46,27 @@ namespace GameServer
         public readonly (float money, int daily)[] WithdrawOptions = { (0.3f, 1), (1f, 1), (5f, 2), (10f, 0), (20f, 0), (50f, 0) };
         /// <summary>Set by a test to answer slowly (milliseconds).</summary>
         public int Delay;
+        /// <summary>Set by a test: paths the server refuses (its error reply, as when it is busy).</summary>
+        public readonly HashSet<string> Refused = new HashSet<string>();
         int nextId = 10001;
+        readonly string file;
+        string saved;
+
+        class State { public int nextId; public Dictionary<int, User> users; }
 
         static int Setting(string name, int def) => int.TryParse(Environment.GetEnvironmentVariable(name), out var v) ? v : def;
 
-        public Server(int port = 0)
+        public Server(string folder = null, int port = 0)
         {
+            folder ??= Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "persistent");
+            file = Path.Combine(folder, "server.json");
+            if (File.Exists(file))
+            {
+                saved = File.ReadAllText(file);
+                var state = JsonConvert.DeserializeObject<State>(saved);
+                nextId = state.nextId;
+                foreach (var u in state.users) Users[u.Key] = u.Value;
+            }
             if (port == 0) { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); }
             BaseUrl = "http://127.0.0.1:" + port;
             listener.Prefixes.Add(BaseUrl + "/");
@@ -91,7 +107,16 @@ namespace GameServer
                 else
                 {
                     object reply;
-                    lock (gate) reply = Handle(path, req.Headers, form);
+                    lock (gate)
+                    {
+                        reply = Handle(path, req.Headers, form);
+                        var state = JsonConvert.SerializeObject(new State { nextId = nextId, users = Users });
+                        if (state != saved)
+                        {
+                            Directory.CreateDirectory(Path.GetDirectoryName(file));
+                            File.WriteAllText(file, saved = state);
+                        }
+                    }
                     bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(reply));
                 }
                 ctx.Response.ContentType = type;
@@ -107,6 +132,7 @@ namespace GameServer
         object Handle(string path, System.Collections.Specialized.NameValueCollection headers, Dictionary<string, string> form)
         {
             string F(string k) => form.TryGetValue(k, out var v) ? v : "";
+            if (Refused.Contains(path)) return Fail(50001, "服务器繁忙");
             switch (path)
             {
                 case "/rest/api3.do":
