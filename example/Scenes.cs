@@ -23,7 +23,7 @@ public static class Scenes
         "fuzhichenggong", "bucuoo", "baochunchenggong", "JieShuoChengGong", "yuzhiti", "btnLVItem",
         "squarePrefab", "blockPrefab", "wireBlockPrefab", "solidBlockPrefab", "undesroyableBlockPrefab",
         "thrivingBlockPrefab", "itemPrefab", "zhaDanBoomTeXiaoPrefab", "huoJianBoomTeXiaoPrefab",
-        "shanDianTeXiaoPrefab", "huoJianXuanZhongTeXiaoPrefab", "g",
+        "shanDianTeXiaoPrefab", "huoJianXuanZhongTeXiaoPrefab", "g", "jidan_shangfu_yuzhiti",
     };
 
     // Panels (GameObject fields) that carry a script of the game, by owner type and field name.
@@ -65,6 +65,13 @@ public static class Scenes
         ["bucuoo"] = typeof(GuLiTeXiaoYinCang), ["zhengeili"] = typeof(GuLiTeXiaoYinCang), ["shuaidaile"] = typeof(GuLiTeXiaoYinCang),
         ["jinbibuzu"] = typeof(JinBiBuZu), ["qingshuruzhengque"] = typeof(ZhengQueXingMing), ["fuzhichenggong"] = typeof(fuzhichenggong),
         ["yuerbuzu"] = typeof(tixianyuerbuzu), ["cuowutishi"] = typeof(Cuowutishi), ["hongbaofly"] = typeof(Hongbaodifly),
+        ["jidan_shangfu_yuzhiti"] = typeof(Hongbaodifly),
+    };
+
+    // Pooled pop-ups with no end of their own: the game's pool timer returns them after its cd.
+    static readonly HashSet<string> timed = new HashSet<string>
+    {
+        "shipinjiazaizhong", "goumaichenggong", "jidanbuzu", "jidanbuzuo", "qingxuanze", "baochunchenggong", "JieShuoChengGong", "tixianchenggong",
     };
 
     // Panels whose Image the scripts fetch.
@@ -78,10 +85,16 @@ public static class Scenes
     {
         "WXdenglu.denglu", "JiaZaiKaiPing.kaipin", "JInfo.slider", "YaoQingHaoYouJieMian.haoyouwei1", "YaoQingHaoYouJieMian.haoyouwei2",
         "YaoQingHaoYouJieMian.haoyouwei3", "YaoQingHaoYouJieMian.haoyouwei4", "UIManager.zhuye1",
+        // Entry buttons that only review mode hides (ShenHeBan.Init), and the share screen's four tabs.
+        "ShenHeBan.qiandao_btn", "ShenHeBan.dazhuanpan_btn", "ShenHeBan.zhuye_hoongbao", "ShenHeBan.yuedengyu",
+        "ShenHeBan.yaoqingzhuanqian", "ShenHeBan.tixian", "ShenHeBan.guwuguanggao", "ShenHeBan.yingyangjiguanggao",
+        "FenXiangJieMian.weixinhaoyou", "FenXiangJieMian.pengyouquan", "FenXiangJieMian.erweima", "FenXiangJieMian.zhuanshulianjie",
     };
 
     public static void Register()
     {
+        // Script execution order (project settings): the splash asks for its ad before the rest.
+        Engine.ExecutionOrder[typeof(JiaZaiKaiPing)] = -100;
         SceneManager.Register("WeiXinDengLu", WeiXinDengLu);
         SceneManager.Register("PlayScene", PlayScene);
         SceneManager.Register("ZhuYe", ZhuYe);
@@ -113,11 +126,16 @@ public static class Scenes
         var gm = Add<GameManager>("GameManager");
         var wx = Add<WXdenglu>("WXdenglu", canvas);
         Add<IAdsMgr>("IAdsMgr").wXdenglu = wx;
-        Add<DaKaiLianJie>("DaKaiLianJie", canvas);
+        var pages = Add<DaKaiLianJie>("DaKaiLianJie", canvas);
+        pages.url1 = "https://api-game.example/agreement/privacy.html";
+        pages.url2 = "https://api-game.example/agreement/user.html";
         Add<GameObjectPool>("GameObjectPool");
         Board(gm);
         WireScene();
         wx.huoDuanJieKou = kept.GetComponent<HuoDuanJieKou>();
+        // The loading bar goes to 90% at once (cd 0) and waits there for the data; the scene's load
+        // then fills the last 10% at 50% a second (cd2 above all it reaches).
+        wx.speed = 50; wx.cd2 = 100;
     }
 
     // The board's prefabs live on the kept GameManager.
@@ -130,6 +148,7 @@ public static class Scenes
         it.sprRenderer = item.GetComponent<SpriteRenderer>(); it.anim = item.GetComponent<Animator>();
         gm.itemPrefab = item;
         var square = Engine.Prefab(Obj("Square", null, typeof(SpriteRenderer), typeof(AudioSource), typeof(Square)));
+        square.GetComponent<SpriteRenderer>().enabled = false; // a square's glow, on only as the idle hint
         square.GetComponent<Square>().audioSource = square.GetComponent<AudioSource>();
         gm.squarePrefab = square;
         foreach (var f in new[] { "blockPrefab", "wireBlockPrefab", "solidBlockPrefab", "undesroyableBlockPrefab", "thrivingBlockPrefab" })
@@ -172,6 +191,7 @@ public static class Scenes
         Obj("Squares", field.transform); Obj("Items", field.transform);
         pm.GameField = field.transform;
         pm.firstSquarePosition = Vector2.zero;
+        pm.songkai_cd = 5;
         Add<ChuanShanJiaGuangGaoDengLu>("ChuanShanJiaGuangGaoDengLu").pinTai = PinTai.chuanshanjia;
         um.page_Head = Add<UIPage_Head>("UIPage_Head", canvas);
         um.page_Tail = Add<UIPage_Tail>("UIPage_Tail", canvas);
@@ -198,6 +218,11 @@ public static class Scenes
         Obj("lunbo", canvas, typeof(lunbo), typeof(Animation)).GetComponent<Animation>().clip = strip;
         Add<UISP>("UISP", canvas);
         WireScene();
+        um.piaofuzou.GetComponent<piaofuhongbao>().iszuo = true;
+        var newer = Obj("lunbo", um.xinrendalibao.transform, typeof(lunbo), typeof(Animation));
+        newer.GetComponent<lunbo>().isxinren = true;
+        newer.GetComponent<Animation>().clip = strip;
+        Wire(newer.GetComponent<lunbo>());
         var roll = um.DaZhuangPan.transform;
         Obj("Background", roll, typeof(LuckyRoll2));
         var tixian = um.tiXianJieMian.GetComponent<TiXianControl>();
@@ -281,6 +306,7 @@ public static class Scenes
                 panels.TryGetValue(key, out var types);
                 foreach (var pt in types ?? Type.EmptyTypes) Wire(g.AddComponent(pt));
                 if (images.Contains(key)) g.AddComponent<Image>();
+                if (timed.Contains(f.Name)) g.AddComponent<JiShiQi>();
                 if (ending.TryGetValue(f.Name, out var et))
                 {
                     if (g.GetComponent(et) == null) Wire(g.AddComponent(et));

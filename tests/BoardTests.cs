@@ -54,6 +54,20 @@ public class BoardTests
         Assert.Equal(24, PlayManager.playManager.limitNumber);
         Assert.Same(above, Cell(r - 1 + drop, c).item);
     }
+
+    [Fact]
+    public void AfterSomeSecondsIdleAGroupGlowsAsAHintAndThePressHidesIt()
+    {
+        using var play = new Play();
+        play.ToBoard();
+        int Glowing() => Gm.squaresArray.Count(s => s.GetComponent<UnityEngine.SpriteRenderer>().enabled);
+        Assert.Equal(0, Glowing());
+        play.Wait(5);
+        Assert.NotEmpty(PlayManager.playManager.linshigaoliang);
+        Assert.Equal(PlayManager.playManager.linshigaoliang.Count, Glowing());
+        play.Do("tap 100 100");
+        Assert.Equal(0, Glowing());
+    }
 }
 
 public class LevelTests

@@ -55,10 +55,13 @@ public class FarmTests
     }
 
     [Fact]
-    public void InReviewModeThreeNestsAreFreeAndTheFourthCostsVouchers()
+    public void InReviewModeThreeNestsAreFreeDropVouchersAndTheFourthCostsVouchers()
     {
         using var play = new Play(configStatus: 3);
         play.ToBoard();
+        Assert.Null(Play.Active("tixian"));
+        play.Wait(6);
+        Assert.Equal(10, PlayerPrefs.GetInt("hongbaoAllcount"));
         play.Do("click JiWo1/JInfo.JiDianJi");
         play.Do("click JiWo2/JInfo.JiDianJi");
         play.Do("click JiWo3/JInfo.JiDianJi");

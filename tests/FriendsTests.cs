@@ -96,6 +96,7 @@ public class FriendsTests
         play.ToBoard();
         play.Do("click UIManager.FengXiangJieMianShow");
         play.Wait(2);
+        Assert.All(new[] { "weixinhaoyou", "pengyouquan", "erweima", "zhuanshulianjie" }, tab => Assert.NotNull(Play.Active(tab)));
         Assert.Equal(PlayerInfoData.playerInfoData.invite_url, Scan(Play.Active("fengxiangjiemian").GetComponent<FenXiangJieMian>().hechengtu));
         play.Do("click FenXiangJieMian.FenXiangWeiXi");
         play.Do("click FenXiangJieMian.FenXiangPYQ");
@@ -128,6 +129,7 @@ public class FriendsTests
         play.Do("click DaKaiLianJie.YinSiXieYi");
         Assert.Equal("隐私协议", Play.Active("DaKaiLianJie").GetComponent<DaKaiLianJie>().text.text);
         Assert.True(Play.Active("yuzhiti(Clone)").GetComponent<UniWebView>().Shown);
+        Assert.NotEqual("", Play.Active("yuzhiti(Clone)").GetComponent<UniWebView>().Url);
         play.Do("click DaKaiLianJie.YinSiXieYiGuan");
         Assert.Null(Play.Active("fuwuti"));
         Assert.Null(Play.Active("yuzhiti(Clone)"));

@@ -15,10 +15,25 @@ public class LoginTests
     }
 
     [Fact]
-    public void WeChatLoginLoadsThePlayersDataAndEntersTheGame()
+    public void WeChatLoginLoadsThePlayersDataAndEntersTheGameWhereTheSplashAdShowsAndCloses()
     {
         using var play = new Play();
-        play.Login();
+        play.Do("click WXdenglu.ZhiYinNoShow");
+        play.Wait(0.5f);
+        play.Do("click WXdenglu.toggle");
+        play.Do("click WXdenglu.XuanZeQueDing");
+        play.Do("click WXdenglu.WechatMandate");
+        var bar = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 100 && SceneManager.GetActiveScene().name == "WeiXinDengLu"; i++) { bar.Add(WXdenglu.wXdenglu.text.text); Engine.Frame(); }
+        Assert.Contains("90%", bar);
+        Assert.Equal("100%", bar[^1]);
+        play.Wait(1);
+        Assert.Contains("splash ad slot-CL0692937 shown and closed", AndroidActivity.Calls);
+        Assert.Null(Play.Active("kaipin"));
+        Assert.All(new[] { "qiandao_btn", "dazhuanpan_btn", "yaoqingzhuanqian", "tixian" }, entry => Assert.NotNull(Play.Active(entry)));
+        Assert.NotNull(Play.Active("shipinjiazaizhong(Clone)"));
+        play.Wait(3);
+        Assert.Null(Play.Active("shipinjiazaizhong(Clone)"));
         Assert.Equal("PlayScene", SceneManager.GetActiveScene().name);
         Assert.NotEqual("", HuoDuanJieKou.token);
         Assert.Equal(1, PlayerPrefs.GetInt("zhidongdenglu"));

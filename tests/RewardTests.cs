@@ -42,18 +42,22 @@ public class RewardTests
     }
 
     [Fact]
-    public void TheBroadcastStripShowsTwoDifferentLinesAndScrolls()
+    public void TheWithdrawalAndNewUserBroadcastStripsShowTwoDifferentLinesAndScroll()
     {
         using var play = new Play();
         play.Login();
-        string[] Lines() => new[] { Play.Active("text1").GetComponent<Text>().text, Play.Active("text2").GetComponent<Text>().text };
-        var first = Lines();
-        Assert.NotEqual(first[0], first[1]);
-        Assert.All(first, line => Assert.Contains(line, PlayerInfoData.playerInfoData.withdraw_User_Broadcast));
+        var strips = Engine.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<lunbo>()).Where(l => l != null).ToList();
+        Assert.Equal(new[] { false, true }, strips.Select(l => l.isxinren));
+        string[] Lines(lunbo l) => new[] { l.text1.text, l.text2.text };
+        var first = strips.Select(Lines).ToList();
+        foreach (var (strip, lines) in strips.Zip(first))
+        {
+            Assert.NotEqual(lines[0], lines[1]);
+            var pid = PlayerInfoData.playerInfoData;
+            Assert.All(lines, line => Assert.Contains(line, strip.isxinren ? pid.newer_gift_broadcast : pid.withdraw_User_Broadcast));
+        }
         play.Wait(4);
-        var next = Lines();
-        Assert.NotEqual(next[0], next[1]);
-        Assert.NotEqual(first, next);
+        foreach (var (strip, lines) in strips.Zip(first)) Assert.NotEqual(lines, Lines(strip));
     }
 
     static GongXiHuoDe Claim(Play play)
@@ -107,7 +111,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void AFloatingPacketSpawnsAndIsCreditedWhenTapped()
+    public void AFloatingPacketSpawnsIsCreditedWhenTappedAndComesBackOnItsSide()
     {
         using var play = new Play();
         play.ToBoard();
@@ -119,6 +123,9 @@ public class RewardTests
         Assert.InRange(amount, 50, 150);
         Assert.Equal(before + amount, user.hb);
         Assert.Null(Play.Active("piaofuzou(Clone)"));
+        play.Wait(31);
+        Assert.NotNull(Play.Active("piaofuzou(Clone)"));
+        Assert.Null(Play.Active("piaofuyou(Clone)"));
     }
 
     [Fact]

@@ -166,6 +166,7 @@ namespace UnityEngine
                 map[c] = copy;
                 if (c is Behaviour b) ((Behaviour)copy).enabledField = b.enabledField;
                 if (c is Animation a) ((Animation)copy).clip = a.clip;
+                if (c is SpriteRenderer r) { var sr = (SpriteRenderer)copy; sr.enabled = r.enabled; sr.sortingOrder = r.sortingOrder; sr.sprite = r.sprite; sr.color = r.color; }
             }
             var st = src.transform; var tt = go.transform;
             tt.localPosition = st.localPosition; tt.localRotation = st.localRotation; tt.localScale = st.localScale;

@@ -20,6 +20,8 @@ namespace UnityEngine
         internal static readonly List<Action> mainThread = new List<Action>();
         internal static int pendingRequests;
         public static float FixedStep = 0.02f;
+        /// <summary>Host: the project's script execution order (default 0; lower runs first).</summary>
+        public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
         internal static bool Contains(GameObject g) => live.Contains(g);
         internal static IEnumerable<GameObject> AllObjects() => order.Where(g => !g.destroyed).ToList();
@@ -208,7 +210,8 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Running() =>
             order.ToList().Where(g => !g.destroyed && g.activeInHierarchy)
                 .SelectMany(g => g.components.OfType<MonoBehaviour>().ToList())
-                .Where(m => !m.destroyed && m.enabled && m.awoken && m.gameObject.activeInHierarchy).ToList();
+                .Where(m => !m.destroyed && m.enabled && m.awoken && m.gameObject.activeInHierarchy)
+                .OrderBy(m => ExecutionOrder.GetValueOrDefault(m.GetType())).ToList();
 
         /// <summary>Runs one frame: scene load, Start, FixedUpdate, Update, animations, coroutines, Invoke, main-thread queue, destroys.</summary>
         public static void Frame()
