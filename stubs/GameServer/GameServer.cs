@@ -1,9 +1,10 @@
 // Stand-in for the game's server (not the real one): answers every endpoint the client calls,
 // on 127.0.0.1, from its own state, kept in server.json in the game's persistent folder (the folder
-// given, else PERSISTENT_DATA_PATH, else ./persistent) and read back when it starts. Replies are {"code","message","data"} as the client
-// reads them. Settings (environment): CONFIG_STATUS (1 real, 2 trial, 3 review; default 1),
-// NEED_IDENTIFY_CARD (1 = a new login must pass the real-name check), APP_VERSION (newest version;
-// default: the client's own), APP_FORCE_UPDATE (1 = must update), AD_ADVERTISER (1 or 5).
+// given, else PERSISTENT_DATA_PATH, else ./persistent) and read back when it starts. Replies are
+// {"code","message","data"} as the client reads them. Settings (environment): CONFIG_STATUS (1 real,
+// 2 trial, 3 review; default 1), NEED_IDENTIFY_CARD (1 = a new login must pass the real-name check),
+// APP_VERSION (newest version; default: the client's own), APP_FORCE_UPDATE (1 = must update),
+// AD_ADVERTISER (1 or 5).
 using System;
 using System.Collections.Generic;
 using System.IO;
