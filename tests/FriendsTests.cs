@@ -7,15 +7,16 @@ using Xunit;
 
 public class FriendsTests
 {
-    /// <summary>The login button pressed again, for another WeChat account (invited by <paramref name="inviter"/>).</summary>
-    internal static void LoginAs(Play play, string account, string inviter = null)
+    /// <summary>The login button pressed again, for another WeChat account (invited by <paramref name="inviter"/>),
+    /// then <paramref name="seconds"/> of frames.</summary>
+    internal static void LoginAs(Play play, string account, string inviter = null, float seconds = 3)
     {
         Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", account);
         Environment.SetEnvironmentVariable("PARENT_ID", inviter);
         play.Do("click WXdenglu.toggle");
         play.Do("click WXdenglu.XuanZeQueDing");
         play.Do("click WXdenglu.WechatMandate");
-        play.Wait(3);
+        play.Wait(seconds);
         Environment.SetEnvironmentVariable("PARENT_ID", null);
     }
 

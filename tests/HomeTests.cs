@@ -9,6 +9,12 @@ public class HomeTests
     static void ToHome(Play play)
     {
         play.ToBoard();
+        Home(play);
+    }
+
+    /// <summary>From the board to the home scene by the settings panel.</summary>
+    static void Home(Play play)
+    {
         play.Do("click UIManager.SheZhiShow");
         play.Do("click SheZhiYouXiZhong.ZhuYe");
         play.Wait(1);
@@ -51,9 +57,7 @@ public class HomeTests
         play.Wait(2);
         Assert.Equal("5", UIManager.uIManager.page_Head.txt_Lv.text);
         PlayerPrefs.SetInt("LvMax", 41);
-        play.Do("click UIManager.SheZhiShow");
-        play.Do("click SheZhiYouXiZhong.ZhuYe");
-        play.Wait(1);
+        Home(play);
         play.Do("click ZhuYe.GameStart");
         play.Wait(2);
         Assert.Equal("40", UIManager.uIManager.page_Head.txt_Lv.text);

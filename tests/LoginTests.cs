@@ -18,11 +18,7 @@ public class LoginTests
     public void WeChatLoginLoadsThePlayersDataAndEntersTheGameWhereTheSplashAdShowsAndCloses()
     {
         using var play = new Play();
-        play.Do("click WXdenglu.ZhiYinNoShow");
-        play.Wait(0.5f);
-        play.Do("click WXdenglu.toggle");
-        play.Do("click WXdenglu.XuanZeQueDing");
-        play.Do("click WXdenglu.WechatMandate");
+        play.Login(0);
         var bar = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 100 && SceneManager.GetActiveScene().name == "WeiXinDengLu"; i++) { bar.Add(WXdenglu.wXdenglu.text.text); Engine.Frame(); }
         Assert.Contains("90%", bar);
@@ -122,11 +118,7 @@ public class LoginChecksTests
         Assert.Equal(0, PlayerPrefs.GetInt("zhidongdenglu"));
         Assert.Equal("", HuoDuanJieKou.token);
         play.Server.Refused.Add("/game/getUser");
-        System.Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", "player2");
-        play.Do("click WXdenglu.toggle");
-        play.Do("click WXdenglu.XuanZeQueDing");
-        play.Do("click WXdenglu.WechatMandate");
-        play.Wait(0.5f);
+        FriendsTests.LoginAs(play, "player2", seconds: 0.5f);
         Assert.Equal("WeiXinDengLu", SceneManager.GetActiveScene().name);
         Assert.Equal("服务器繁忙", Play.Active("cuowutishi").GetComponent<Cuowutishi>().cuowutext.text);
         play.Server.Refused.Clear();

@@ -32,15 +32,16 @@ public sealed class Play : IDisposable
     public void Do(string command) => Host.Command(command);
     public void Wait(float seconds) => Engine.Run(seconds);
 
-    /// <summary>Consent, the agreement ticked, the WeChat button: the first login of a new player.</summary>
-    public void Login()
+    /// <summary>Consent, the agreement ticked, the WeChat button: the first login of a new player,
+    /// then <paramref name="seconds"/> of frames.</summary>
+    public void Login(float seconds = 3)
     {
         Do("click WXdenglu.ZhiYinNoShow");
         Wait(0.5f);
         Do("click WXdenglu.toggle");
         Do("click WXdenglu.XuanZeQueDing");
         Do("click WXdenglu.WechatMandate");
-        Wait(3);
+        Wait(seconds);
     }
 
     /// <summary>Logged in and on the board (of <paramref name="level"/> if given) with the new-user
