@@ -81,10 +81,14 @@ public class ChuanShanJiaGuangGaoDengLu : MonoBehaviour
     
     /// <summary>
     /// Advances to the next slot and wraps to 0 after the last, e.g. with 3 slots count goes 0, 1,
-    /// 2, 0. An empty data_GetAds makes the else branch index past the end.
+    /// 2, 0. With no slot nothing is loaded.
     /// </summary>
     public void ShuaXinLoadAd()
     {
+        if (PlayerInfoData.playerInfoData.data_GetAds.Length == 0)
+        {
+            return;
+        }
         if (count + 1 < PlayerInfoData.playerInfoData.data_GetAds.Length)
         {
             count++;

@@ -39,12 +39,15 @@ public class DaKaiLianJie : MonoBehaviour
     }
     /// <summary>
     /// fuwuti must be assigned, as it is used without a null check. Each call instantiates a new
-    /// web view and overwrites linshi, so opening twice without closing leaves the first instance
-    /// unreferenced.
+    /// web view in place of the one still open, if any.
     /// </summary>
     public void YinSiXieYi()
     {
         fuwuti.SetActive(true);
+        if (linshi != null)
+        {
+            Destroy(linshi);
+        }
         GameObject a = Instantiate(yuzhiti);
         linshi = a;
         text.text = "隐私协议";
@@ -58,6 +61,10 @@ public class DaKaiLianJie : MonoBehaviour
     public void YongHuXieYi()
     {
         fuwuti.SetActive(true);
+        if (linshi != null)
+        {
+            Destroy(linshi);
+        }
         GameObject a = Instantiate(yuzhiti);
         linshi = a;
         text.text = "用户协议";

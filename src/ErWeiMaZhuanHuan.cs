@@ -105,12 +105,14 @@ public class ErWeiMaZhuanHuan : MonoBehaviour
         else
         {
             Debug.Log("生成二维码失败");
+            return;
         }
 
         //将图片保存至保存至Assets/TwoDimensionCode下
         try
         {
             byte[] encodedPng = encoded.EncodeToPNG();
+            Destroy(encoded);
             // On Android only the persistent data path is writable; elsewhere the file goes under
             // the project's TwoDimensionCode folder, which must already exist or the write throws
             // and is logged.
@@ -119,7 +121,7 @@ public class ErWeiMaZhuanHuan : MonoBehaviour
                 // The file name comes from the static Lastresult, not from the message, so each
                 // call overwrites the same file until Lastresult changes.
                 System.IO.File.WriteAllBytes(Application.persistentDataPath + "/" + Lastresult + ".png", encodedPng);
-                GUI.Label(new Rect(Screen.width, Screen.height, Screen.width, Screen.height / 2), Application.persistentDataPath);//可以显示图片的路径
+                print(Application.persistentDataPath);//可以显示图片的路径
             }
             else
             {

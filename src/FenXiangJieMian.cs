@@ -90,10 +90,12 @@ public class FenXiangJieMian : MonoBehaviour
             UIManager.uIManager.StartCoroutine(RongHe());
 
         }
+        wr.Dispose();
     }
     public void HeCheng()
     {
-        FenXiangTu.gameObject.SetActive(true);
+        // Shown on the two share tabs only: the QR and link tabs keep it hidden.
+        FenXiangTu.gameObject.SetActive(!erweima_jiemian.activeSelf && !zhuanshulianjie_jiemian.activeSelf);
         FenXiangTu.texture = hechengtu;
     }
 
@@ -140,6 +142,13 @@ public class FenXiangJieMian : MonoBehaviour
 
 
         Texture2D texture3 = MixImagAndQRCode1(texture, touxiang_texture);
+        Destroy(texture2D);
+        Destroy(texture);
+        Destroy(touxiang_texture);
+        if (hechengtu != null)
+        {
+            Destroy(hechengtu);
+        }
 
         hechengtu = texture3;
         ischenggongronghe = true;
@@ -346,7 +355,7 @@ public class FenXiangJieMian : MonoBehaviour
     {
         // Writes the QR to a fixed file name, so every save replaces the previous image in that
         // folder. Errors from generating, creating the folder or writing are caught here and not
-        // rethrown.
+        // rethrown; the "saved" popup shows only once the file is written.
         try
         {
             Texture2D erweima = ErWeiMaZhuanHuan.CreatQR_texture(PlayerInfoData.playerInfoData.invite_url);
@@ -362,6 +371,7 @@ public class FenXiangJieMian : MonoBehaviour
             File.WriteAllBytes(filePath, bytes1);
             // Asks the native side to rescan the file so it appears in the gallery.
             jo.CallStatic("RefreshImage", filePath);
+            (GameObjectPool.instance.GetPool(baochunchenggong, this.transform.position)).transform.parent = this.transform;
         }
         catch (Exception e)
         {
@@ -399,7 +409,6 @@ public class FenXiangJieMian : MonoBehaviour
     public void BaoChunErWeiMa()
     {
         DownloadImage();
-        (GameObjectPool.instance.GetPool(baochunchenggong, this.transform.position)).transform.parent = this.transform;
     }
 
 

@@ -188,8 +188,8 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void ProcessGameDataFromString(string mapText)
     {
-        // Empty lines are dropped, so blank lines never count as grid rows.
-        string[] lines = mapText.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);//截取换行符
+        // Empty lines are dropped, so blank lines never count as grid rows, with either line ending.
+        string[] lines = mapText.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);//截取换行符
         int lineIndex = 0;//方块的下标
         for (int i = 0; i < lines.Length; i++)
         {

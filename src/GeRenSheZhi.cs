@@ -70,6 +70,7 @@ public class GeRenSheZhi : MonoBehaviour {
         {
             Debug.LogError(www.error);
         }
+        www.Dispose();
     }
 
 

@@ -172,6 +172,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
 
         using (UnityWebRequest request = UnityWebRequest.Post(m_Url, form_Post))
@@ -228,9 +229,10 @@ public class HuoDuanJieKou : MonoBehaviour
 
 
 
-                            string[] newversion = Application.version.Split('.');
+                            // A missing part counts as 0: "1.2" compares as 1.2.0.
+                            string[] newversion = (Application.version + ".0.0").Split('.');
 
-                            string[] serverversione = playerInfoData.data_getAppVersion.app_version.Split('.');
+                            string[] serverversione = (playerInfoData.data_getAppVersion.app_version + ".0.0").Split('.');
 
                             if (int.Parse(serverversione[0]) > int.Parse(newversion[0]))
                             {
@@ -307,6 +309,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
 
         using (UnityWebRequest request = UnityWebRequest.Post(m_Url, form_Post))
@@ -487,7 +490,6 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
-
         list_lujing.Add(m_Url);
 
         WWWForm form_Post = new WWWForm();
@@ -683,6 +685,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
 
         using (UnityWebRequest request = UnityWebRequest.Post(m_Url, form_Post))
@@ -826,6 +829,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
         form_Post.AddField("page", WithdrawRecord_page);
         using (UnityWebRequest request = UnityWebRequest.Post(m_Url, form_Post))
@@ -919,6 +923,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
         form_Post.AddField("card_name", Name);
         form_Post.AddField("card_num", ShengFengZheng);
@@ -1036,7 +1041,8 @@ public class HuoDuanJieKou : MonoBehaviour
 
             //增加键值对的Header信息，公共添加请求头
             request.SetRequestHeader("channel", channel);
-            request.SetRequestHeader("versioncode", Application.version ?? "");
+            request.SetRequestHeader("versioncode", versioncode + "");
+            request.SetRequestHeader("versionname", Application.version ?? "");
             request.SetRequestHeader("device",SystemInfo.deviceUniqueIdentifier??"");
             request.SetRequestHeader("androidId", "");
             request.SetRequestHeader("oaid", "");
@@ -1430,11 +1436,11 @@ public class HuoDuanJieKou : MonoBehaviour
     {
         PanDuanWangLuo();
         string m_Url = "https://api-game.example/game/updateData";
-        if (list_lujing.Contains(m_Url))
+        if (list_lujing.Contains(m_Url + "#piaofu"))
         {
             yield break;
         }
-        list_lujing.Add(m_Url);
+        list_lujing.Add(m_Url + "#piaofu");
         WWWForm form_Post = new WWWForm();
         form_Post.AddField("field", field_piaofu);
         form_Post.AddField("add_hb", add_hb_piaofu);
@@ -1500,9 +1506,9 @@ public class HuoDuanJieKou : MonoBehaviour
             {
 
 
-                if (list_lujing.Contains(m_Url))
+                if (list_lujing.Contains(m_Url + "#piaofu"))
                 {
-                    list_lujing.Remove(m_Url);
+                    list_lujing.Remove(m_Url + "#piaofu");
                 }
             }
         }
@@ -1565,6 +1571,7 @@ public class HuoDuanJieKou : MonoBehaviour
         {
             yield break;
         }
+        list_lujing.Add(m_Url);
         WWWForm form_Post = new WWWForm();
         form_Post.AddField("code", code);
         form_Post.AddField("parent_id", Parent_id);

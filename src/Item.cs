@@ -197,7 +197,7 @@ public class Item : MonoBehaviour
                 for (int i = 0; i < GameManager.gameManager.colorLimit; i++)
                 {
                     bool flag = true;
-                    if (col > 1)
+                    if (col > 0)
                     {
                         Square square = PlayManager.playManager.GetSquare(col - 1, row, false);
                         if (square != null && square.item != null)
@@ -248,7 +248,7 @@ public class Item : MonoBehaviour
                 for (int j = 0; j < GameManager.gameManager.colorLimit; j++)
                 {
                     bool flag2 = true;
-                    if (col > 1)
+                    if (col > 0)
                     {
                         Square square = PlayManager.playManager.GetSquare(col - 1, row, false);
                         if (square != null && square.item != null)
@@ -901,23 +901,23 @@ public class Item : MonoBehaviour
                     int Row3 = ClickCol + 1;
                     int Col1 = ClickRow - 1;
                     int Col2 = ClickRow + 1;
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxRows-1)
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
                     {
                         ShiZiHuoJian(Row2, RowB);
                     }
-                    if (RowT < GameManager.gameManager.maxRows && RowT >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxRows - 1)
+                    if (RowT < GameManager.gameManager.maxRows && RowT >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
                     {
                         ShiZiHuoJian(Row2, RowT);
                     }
-                    if (RowC < GameManager.gameManager.maxRows && RowC >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxRows - 1)
+                    if (RowC < GameManager.gameManager.maxRows && RowC >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
                     {
                         ShiZiHuoJian(Row2, RowC);
                     }
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row1 >= 0 && Row1 < GameManager.gameManager.maxRows - 1)
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row1 >= 0 && Row1 < GameManager.gameManager.maxCols)
                     {
                         ShiZiHuoJian(Row1, RowB);
                     }
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0  && Row3 >= 0 && Row3 < GameManager.gameManager.maxRows - 1)
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0  && Row3 >= 0 && Row3 < GameManager.gameManager.maxCols)
                     {
                         ShiZiHuoJian(Row3, RowB);
                     }
@@ -990,7 +990,7 @@ public class Item : MonoBehaviour
                 int ColCenter = ClickCol;
                 int RowCenter = ClickRow;
                 
-                if (RowCenter < GameManager.gameManager.maxRows && RowCenter >= 0 && ColCenter >= 0 && ColCenter < GameManager.gameManager.maxRows - 1)
+                if (RowCenter < GameManager.gameManager.maxRows && RowCenter >= 0 && ColCenter >= 0 && ColCenter < GameManager.gameManager.maxCols)
                 {
                     g = GameObjectPool.instance.GetPool(GameManager.gameManager.zhaDanBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ColCenter, RowCenter).transform.position);
                     if (PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1) == 1)
@@ -1002,7 +1002,7 @@ public class Item : MonoBehaviour
                         g.transform.GetComponent<AudioSource>().volume = 0;
                     }
                 }
-                if ((RowCenter + 1) < GameManager.gameManager.maxRows && (RowCenter + 1) >= 0 && (ColCenter + 1) >= 0 && (ColCenter + 1) < GameManager.gameManager.maxRows - 1)
+                if ((RowCenter + 1) < GameManager.gameManager.maxRows && (RowCenter + 1) >= 0 && (ColCenter + 1) >= 0 && (ColCenter + 1) < GameManager.gameManager.maxCols)
                 {
                     g = GameObjectPool.instance.GetPool(GameManager.gameManager.zhaDanBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ColCenter + 1, RowCenter + 1).transform.position);
                     if (PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1) == 1)
@@ -1014,7 +1014,7 @@ public class Item : MonoBehaviour
                         g.transform.GetComponent<AudioSource>().volume = 0;
                     }
                 }
-                if ((RowCenter - 1) < GameManager.gameManager.maxRows && (RowCenter - 1) >= 0 && (ColCenter + 1) >= 0 && (ColCenter + 1) < GameManager.gameManager.maxRows - 1)
+                if ((RowCenter - 1) < GameManager.gameManager.maxRows && (RowCenter - 1) >= 0 && (ColCenter + 1) >= 0 && (ColCenter + 1) < GameManager.gameManager.maxCols)
                 {
                     g = GameObjectPool.instance.GetPool(GameManager.gameManager.zhaDanBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ColCenter + 1, RowCenter - 1).transform.position);
                     if (PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1) == 1)
@@ -1026,7 +1026,7 @@ public class Item : MonoBehaviour
                         g.transform.GetComponent<AudioSource>().volume = 0;
                     }
                 }
-                if ((RowCenter - 1) < GameManager.gameManager.maxRows && (RowCenter - 1) >= 0 && (ColCenter - 1) >= 0 && (ColCenter - 1) < GameManager.gameManager.maxRows - 1)
+                if ((RowCenter - 1) < GameManager.gameManager.maxRows && (RowCenter - 1) >= 0 && (ColCenter - 1) >= 0 && (ColCenter - 1) < GameManager.gameManager.maxCols)
                 {
                     g = GameObjectPool.instance.GetPool(GameManager.gameManager.zhaDanBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ColCenter - 1, RowCenter - 1).transform.position);
                     if (PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1) == 1)
@@ -1038,7 +1038,7 @@ public class Item : MonoBehaviour
                         g.transform.GetComponent<AudioSource>().volume = 0;
                     }
                 }
-                if ((RowCenter + 1) < GameManager.gameManager.maxRows && (RowCenter + 1) >= 0 && (ColCenter - 1) >= 0 && (ColCenter - 1) < GameManager.gameManager.maxRows - 1)
+                if ((RowCenter + 1) < GameManager.gameManager.maxRows && (RowCenter + 1) >= 0 && (ColCenter - 1) >= 0 && (ColCenter - 1) < GameManager.gameManager.maxCols)
                 {
                     g = GameObjectPool.instance.GetPool(GameManager.gameManager.zhaDanBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ColCenter - 1, RowCenter + 1).transform.position);
                     if (PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1) == 1)
@@ -1134,7 +1134,7 @@ public class Item : MonoBehaviour
                                     if (UnityEngine.Random.Range(0, 2) == 0)//横向的火箭
                                     {
                                         GameManager.gameManager.squaresArray[j].item.currentType = ItemsTypes.火箭_横;
-                                        GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)currentType;
+                                        GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)GameManager.gameManager.squaresArray[j].item.currentType;
                                         GameManager.gameManager.squaresArray[j].item.sprRenderer.sprite = GameManager.gameManager.rocket_horizontal;
                                         GameManager.gameManager.squaresArray[j].item.isZhuDong = true;
                                         hang.Add(GameManager.gameManager.squaresArray[j].item);
@@ -1142,7 +1142,7 @@ public class Item : MonoBehaviour
                                     else//竖向的火箭
                                     {
                                         GameManager.gameManager.squaresArray[j].item.currentType = ItemsTypes.火箭_竖;
-                                        GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)currentType;
+                                        GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)GameManager.gameManager.squaresArray[j].item.currentType;
                                         GameManager.gameManager.squaresArray[j].item.sprRenderer.sprite = GameManager.gameManager.rocket_vertical;
                                         GameManager.gameManager.squaresArray[j].item.isZhuDong = true;
                                         shu.Add(GameManager.gameManager.squaresArray[j].item);
@@ -1248,7 +1248,7 @@ public class Item : MonoBehaviour
                                     }
                                 }
                                 GameManager.gameManager.squaresArray[j].item.currentType = ItemsTypes.炸弹;
-                                GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)currentType;
+                                GameManager.gameManager.squaresArray[j].item.color = 2000 + (int)GameManager.gameManager.squaresArray[j].item.currentType;
                                 GameManager.gameManager.squaresArray[j].item.sprRenderer.sprite = GameManager.gameManager.BOMB_Spirte;
                                 GameManager.gameManager.squaresArray[j].item.isZhaDanLinShi = true;
                                 GameManager.gameManager.squaresArray[j].item.isZhuDong = true;

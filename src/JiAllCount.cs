@@ -12,6 +12,10 @@ public class JiAllCount : MonoBehaviour
     /// 缓存红包量
     /// </summary>
     public int LinShiHongBao;
+    /// <summary>
+    /// 上传中的红包量: the batch sent and not yet confirmed, 0 when none
+    /// </summary>
+    public int shangchuanHongBao;
     public float t;
     public float cd = 10;
     #region  初始化和生蛋
@@ -77,12 +81,16 @@ public class JiAllCount : MonoBehaviour
     }
     #endregion
 
+    /// <summary>
+    /// The server has the batch: only it is credited, and vouchers dropped since wait for the next.
+    /// </summary>
     public void HuiDiao()
     {
         t = 0;
-        PlayerInfoData.playerInfoData.Set_hongbaoAllcount(PlayerInfoData.playerInfoData.Get_hongbaoAllcount() + LinShiHongBao);
+        PlayerInfoData.playerInfoData.Set_hongbaoAllcount(PlayerInfoData.playerInfoData.Get_hongbaoAllcount() + shangchuanHongBao);
         UIManager.uIManager.ZhuYeHongBaoAllCountShuaXin(PlayerInfoData.playerInfoData.Get_hongbaoAllcount());
-        LinShiHongBao = 0;
+        LinShiHongBao -= shangchuanHongBao;
+        shangchuanHongBao = 0;
     }
     // Update is called once per frame
     void Update()
@@ -95,8 +103,13 @@ public class JiAllCount : MonoBehaviour
             if (t > cd)
             {
                 t = 0;
+                // A batch not yet confirmed is sent again as it was.
+                if (shangchuanHongBao == 0)
+                {
+                    shangchuanHongBao = LinShiHongBao;
+                }
 
-                HuoDuanJieKou.huoDuanJieKou.add_hb_piaofu = LinShiHongBao + "";
+                HuoDuanJieKou.huoDuanJieKou.add_hb_piaofu = shangchuanHongBao + "";
                 HuoDuanJieKou.huoDuanJieKou.field_piaofu = "hatch_hb";
                 HuoDuanJieKou.huoDuanJieKou.PaiXu_piaofu();
 
@@ -105,6 +118,7 @@ public class JiAllCount : MonoBehaviour
                     PlayerInfoData.playerInfoData.Set_hongbaoAllcount(PlayerInfoData.playerInfoData.Get_hongbaoAllcount() + LinShiHongBao);
                     UIManager.uIManager.ZhuYeHongBaoAllCountShuaXin(PlayerInfoData.playerInfoData.Get_hongbaoAllcount());
                     LinShiHongBao = 0;
+                    shangchuanHongBao = 0;
                 }
                 else
                 {

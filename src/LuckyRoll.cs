@@ -21,7 +21,7 @@ public class LuckyRoll : MonoBehaviour
     }
     public void LookShiPin_HuiDiao()
     {
-        if (isPause && PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() < 20)
+        if (isPause && PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() < PlayerInfoData.playerInfoData.Get_dazhuanpan_maxdaycount())
         {
             PlayerInfoData.playerInfoData.Set_dazhuanpan_daycount(PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() + 1);
             shengyucishu.text = "剩余次数：" + (PlayerInfoData.playerInfoData.Get_dazhuanpan_maxdaycount() - PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount());
@@ -44,7 +44,7 @@ public class LuckyRoll : MonoBehaviour
     {
         if (PlayerInfoData.playerInfoData.config_status == 3)
         {
-            if (isPause && PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() < 20)
+            if (isPause && PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() < PlayerInfoData.playerInfoData.Get_dazhuanpan_maxdaycount())
             {
                 PlayerInfoData.playerInfoData.Set_dazhuanpan_daycount(PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount() + 1);
                 shengyucishu.text = "剩余次数：" + (PlayerInfoData.playerInfoData.Get_dazhuanpan_maxdaycount() - PlayerInfoData.playerInfoData.Get_dazhuanpan_daycount());

@@ -25,7 +25,7 @@ public class LuckyRoll2 : MonoBehaviour
     }
     public void Roll()
     {
-        int suijishu = Random.Range(0, (PlayerInfoData.playerInfoData.Get_dazhuanpan_daer_gailu() + PlayerInfoData.playerInfoData.Get_dazhuanpan_zhonger_gailu()+ PlayerInfoData.playerInfoData.Get_dazhuanpan_xiaoer_gailu()+1));
+        int suijishu = Random.Range(1, (PlayerInfoData.playerInfoData.Get_dazhuanpan_daer_gailu() + PlayerInfoData.playerInfoData.Get_dazhuanpan_zhonger_gailu()+ PlayerInfoData.playerInfoData.Get_dazhuanpan_xiaoer_gailu()+1));
         if(suijishu<= PlayerInfoData.playerInfoData.Get_dazhuanpan_daer_gailu())
         {
             int suiji = Random.Range(0, 2);

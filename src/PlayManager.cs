@@ -1732,12 +1732,12 @@ public class PlayManager : MonoBehaviour {
         int bushu = limitNumber;
         while (limitNumber > 0)
         {
-            // Random.Range with ints excludes the upper bound, so this picks a flat index from 0
-            // to 80.
-            int rand = UnityEngine.Random.Range(0, 81);
+            // Random.Range with ints excludes the upper bound, so this picks any flat index of the
+            // board.
+            int rand = UnityEngine.Random.Range(0, GameManager.gameManager.squaresArray.Length);
 
             // Only a plain item can become a rocket. Any other pick repeats the loop without
-            // yielding or spending a move.
+            // yielding or spending a move, until no plain item is left.
             if (GameManager.gameManager.squaresArray[rand].item != null && GameManager.gameManager.squaresArray[rand].item.currentType == ItemsTypes.NONE)
             {
                 g = GameObjectPool.instance.GetPool(GameManager.gameManager.huoJianXuanZhongTeXiaoPrefab, GameManager.gameManager.posTransform.position);
@@ -1809,6 +1809,16 @@ public class PlayManager : MonoBehaviour {
             else
             {
                 //着什么急 退回去重新执行  空了也点不着
+                if (!System.Array.Exists(GameManager.gameManager.squaresArray, s => s.item != null && s.item.currentType == ItemsTypes.NONE))
+                {
+                    // The rockets already placed are all there is: the chain starts when they have landed.
+                    bushu -= limitNumber;
+                    if (HuoJianLinShi.Count == bushu)
+                    {
+                        StartCoroutine(HuoJianBaoZha());
+                    }
+                    break;
+                }
                 continue;
             }
             // One projectile every 0.25 s. The move counter drops only after a rocket has been

@@ -17,12 +17,12 @@ public class ProjectileMover : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
+        transform.DOMove(end, 0.5f);
     }
 
 
     void Update()
     {
-        transform.DOMove(end, 0.5f);
     }
 
     private void FixedUpdate()

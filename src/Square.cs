@@ -377,11 +377,14 @@ public class Square : MonoBehaviour
     public void DestroyMuXiang() {
         if (IsHavemuxiang()) {
             PlayManager.playManager.destroy_MuXiangCount++;
-            // Removes the top crate layer only, after a 0.05 second delay, then marks the cell as
-            // a normal square.
+            // Removes the top crate layer only, after a 0.05 second delay; the cell is a normal
+            // square once the last layer is gone.
             Destroy(block[block.Count - 1], 0.05f);
             block.Remove(block[block.Count - 1]);
-            Squaretype = SquareTypes.方块;
+            if (block.Count == 0)
+            {
+                Squaretype = SquareTypes.方块;
+            }
         }
 
 

@@ -79,9 +79,8 @@ public class TimeManager : MonoBehaviour
             {
                 var response = JsonConvert.DeserializeObject<Dictionary<string, object>>(www.downloadHandler.text)["data"].ToString();
                 var response_t = JsonConvert.DeserializeObject<Dictionary<string, object>>(response)["t"].ToString();
-                // Milliseconds are added to 1970-01-01 08:00 taken as local time and converted to
-                // UTC. The result matches the Unix epoch only when the device offset is +8.
-                CurrentTime = TimeZoneInfo.ConvertTimeToUtc(new DateTime(1970, 1, 1, 8, 0, 0)).AddMilliseconds(double.Parse(response_t)).ToLocalTime();
+                // Milliseconds since the Unix epoch, shown in the device's time zone.
+                CurrentTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(double.Parse(response_t)).ToLocalTime();
                 monthAndDay = CurrentTime.ToString();
                 // The action is invoked only on a successful sync.
                 action?.Invoke();

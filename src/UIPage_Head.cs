@@ -187,9 +187,9 @@ public class UIPage_Head : MonoBehaviour
     /// </summary>
     public void XiaochuChaiLiaoNoShow()
     {
-        // Both slots are hidden only when collectItems has more than one entry. Otherwise only
-        // slot 1 and its text are hidden.
-        if (GameManager.gameManager.collectItems.Length > 1)
+        // Both slots are hidden when ingrTarget has more than one entry, as XiaochuChaiLiaoShow
+        // showed both. Otherwise only slot 1 and its text are hidden.
+        if (GameManager.gameManager.ingrTarget.Length > 1)
         {
             txt_Xiaochuyanse1.gameObject.SetActive(false);
             txt_Xiaochuyanse2.gameObject.SetActive(false);

@@ -197,6 +197,7 @@ public class WXdenglu : MonoBehaviour
             stream.Dispose();
             InstallNewApp(loadPath);//加载下载好的apk
         }
+        request.Dispose();
     }
     public void InstallNewApp(string path)
     {
@@ -236,6 +237,8 @@ public class WXdenglu : MonoBehaviour
                         Permission.RequestUserPermission(READ_WRITE[xuhao]);
                         return;
                     }
+                    // Already granted: no dialog will change the focus, so go on to the next one.
+                    OnApplicationFocus(true);
                 }
                 else
                 {

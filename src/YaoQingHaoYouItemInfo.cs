@@ -105,6 +105,7 @@ public class YaoQingHaoYouItemInfo : MonoBehaviour
             // On a failed download the image keeps its previous sprite.
             Debug.LogError(www.error);
         }
+        www.Dispose();
     }
 
     // Update is called once per frame

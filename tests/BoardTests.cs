@@ -114,6 +114,13 @@ public class LevelTests
         gm.LoadDataFromLocal(13);
         Assert.Equal(SquareTypes.默认颜色, gm.levelSquaresFile[0].block);
         Assert.Equal(SquareTypes.Item1, gm.levelSquaresFile[5].obstacle);
+        // The same level saved with Windows line endings and blank lines reads the same.
+        var root = UnityEngine.Resources.Root;
+        var saved = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "Levels"));
+        System.IO.File.WriteAllText(System.IO.Path.Combine(saved.FullName, "13.txt"), System.IO.File.ReadAllText(System.IO.Path.Combine(root, "Levels", "13.txt")).Replace("\n", "\r\n\r\n"));
+        UnityEngine.Resources.Root = UnityEngine.Application.persistentDataPath;
+        try { gm.LoadDataFromLocal(13); } finally { UnityEngine.Resources.Root = root; }
+        Assert.Equal((true, SquareTypes.Item1), (gm.levelLoaded, gm.levelSquaresFile[5].obstacle));
     }
 
     [Fact]

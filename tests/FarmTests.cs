@@ -29,6 +29,22 @@ public class FarmTests
     }
 
     [Fact]
+    public void ABatchSentBesideAnotherUpdateReachesTheServerAndOnlyItIsCredited()
+    {
+        using var play = new Play();
+        play.ToBoard();
+        var farm = UIManager.uIManager.jiAllCount;
+        var user = play.Server.Users.Values.Single();
+        var (server, client) = (user.hb, PlayerInfoData.playerInfoData.Get_hongbaoAllcount());
+        (farm.LinShiHongBao, farm.t) = (100, farm.cd);
+        // The batch goes out while the boost's update is on its way; 50 more drop before its reply.
+        play.Do("click UIManager.UiJiaCanLiangBuffShow");
+        farm.LinShiHongBao += 50;
+        play.Wait(0.02f);
+        Assert.Equal((100, 100, 50), (user.hb - server, PlayerInfoData.playerInfoData.Get_hongbaoAllcount() - client, farm.LinShiHongBao));
+    }
+
+    [Fact]
     public void AVideoUnlocksTheNextNestAndOffersTheOneAfter()
     {
         using var play = new Play();

@@ -106,6 +106,9 @@ public class FriendsTests
         Assert.Contains(AndroidActivity.Calls, c => c.StartsWith("FenXiangTuPian_PYQ "));
         Assert.Equal(PlayerInfoData.playerInfoData.invite_url, AndroidActivity.Clipboard);
         Assert.NotNull(Play.Active("fuzhichenggong(Clone)"));
+        // Saving the QR first asks for the storage permission: nothing is saved yet, so no "saved".
+        play.Do("click FenXiangJieMian.BaoChunErWeiMa");
+        Assert.Null(Play.Active("baochunchenggong(Clone)"));
     }
 
     [Fact]

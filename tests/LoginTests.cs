@@ -18,7 +18,8 @@ public class LoginTests
     public void WeChatLoginLoadsThePlayersDataAndEntersTheGameWhereTheSplashAdShowsAndCloses()
     {
         using var play = new Play();
-        play.Login(0);
+        // A quick double press logs in once: the player stays new and gets the tutorial.
+        play.Login(0, presses: 2);
         var bar = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 100 && SceneManager.GetActiveScene().name == "WeiXinDengLu"; i++) { bar.Add(WXdenglu.wXdenglu.text.text); Engine.Frame(); }
         Assert.Contains("90%", bar);
@@ -34,6 +35,8 @@ public class LoginTests
         Assert.NotEqual("", HuoDuanJieKou.token);
         Assert.Equal(1, PlayerPrefs.GetInt("zhidongdenglu"));
         Assert.Equal(3, PlayerInfoData.playerInfoData.newer_gift_broadcast.Count);
+        Assert.Equal(0, UIManager.uIManager.isXinShouYinDao);
+        Assert.InRange(TimeManager.CurrentTime, System.DateTime.Now.AddMinutes(-1), System.DateTime.Now.AddMinutes(1));
     }
 }
 
@@ -138,7 +141,8 @@ public class LoginChecksTests
         play.Do("click GongXiHuoDe.DianJiKaiXinHuoDe");
         play.Wait(1);
         play.Server.Dispose();
-        using var server = new GameServer.Server(Application.persistentDataPath);
+        // The server's version in two parts, the same as the app's 1.0.0: no update, the login goes on.
+        using var server = new GameServer.Server(Application.persistentDataPath) { AppVersion = "1.0" };
         System.Environment.SetEnvironmentVariable("WEB_BASE_URL", server.BaseUrl);
         Host.Start();
         play.Wait(3);

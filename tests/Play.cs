@@ -32,14 +32,15 @@ public sealed class Play : IDisposable
     public void Do(string command) => Host.Command(command);
     public void Wait(float seconds) => Engine.Run(seconds);
 
-    /// <summary>Consent, the agreement ticked, the WeChat button: the first login of a new player,
-    /// then <paramref name="seconds"/> of frames.</summary>
-    public void Login(float seconds = 3)
+    /// <summary>Consent, the agreement ticked, the WeChat button (pressed <paramref name="presses"/>
+    /// times in one frame): the first login of a new player, then <paramref name="seconds"/> of frames.</summary>
+    public void Login(float seconds = 3, int presses = 1)
     {
         Do("click WXdenglu.ZhiYinNoShow");
         Wait(0.5f);
         Do("click WXdenglu.toggle");
         Do("click WXdenglu.XuanZeQueDing");
+        for (int i = 1; i < presses; i++) Host.Click("WXdenglu.WechatMandate");
         Do("click WXdenglu.WechatMandate");
         Wait(seconds);
     }

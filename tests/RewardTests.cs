@@ -146,6 +146,15 @@ public class RewardTests
         play.Wait(6);
         Assert.Null(Play.Active("gongxihuode"));
         Assert.Equal(1, user.turntable_times);
+        // With all the weight on the small prize no spin lands on the big one (0 or 180 degrees).
+        PlayerInfoData.playerInfoData.Set_dazhuanpan_daer_gailu(0);
+        PlayerInfoData.playerInfoData.Set_dazhuanpan_zhonger_gailu(0);
+        PlayerInfoData.playerInfoData.Set_dazhuanpan_xiaoer_gailu(0.001);
+        for (int i = 0; i < 20; i++)
+        {
+            LuckyRoll2.luckyRoll2.Roll();
+            Assert.Contains(LuckyRoll2.luckyRoll2.xuanzhuanjiaodu, new[] { 120f, 300f });
+        }
     }
 
     [Fact]

@@ -109,8 +109,6 @@ namespace UnityEngine
         }
     }
 
-    public static class GUI { public static void Label(Rect position, string text) { } }
-
     public class Camera : Behaviour
     {
         public bool orthographic = true;
