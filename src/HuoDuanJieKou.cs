@@ -284,7 +284,9 @@ public class HuoDuanJieKou : MonoBehaviour
             }
             catch (System.Exception ex)
             {
-
+                // A reply that can't be read forces no update, so the login goes on.
+                gengxin_HuiDiao?.Invoke();
+                gengxin_HuiDiao = null;
             }
             finally
             {

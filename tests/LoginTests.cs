@@ -89,6 +89,7 @@ public class LoginChecksTests
     {
         using var play = new Play();
         play.Server.AppVersion = "1.0.1";
+        Application.version = "1.0"; // a missing part counts as 0
         play.Do("click WXdenglu.ZhiYinNoShow");
         play.Wait(1);
         Assert.NotNull(Play.Active("qiangZhiGengXin"));
@@ -141,8 +142,8 @@ public class LoginChecksTests
         play.Do("click GongXiHuoDe.DianJiKaiXinHuoDe");
         play.Wait(1);
         play.Server.Dispose();
-        // The server's version in two parts, the same as the app's 1.0.0: no update, the login goes on.
-        using var server = new GameServer.Server(Application.persistentDataPath) { AppVersion = "1.0" };
+        // A server version that can't be read forces no update: the login goes on.
+        using var server = new GameServer.Server(Application.persistentDataPath) { AppVersion = "1.0-beta" };
         System.Environment.SetEnvironmentVariable("WEB_BASE_URL", server.BaseUrl);
         Host.Start();
         play.Wait(3);

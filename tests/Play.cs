@@ -16,6 +16,7 @@ public sealed class Play : IDisposable
         Server = new GameServer.Server(Application.persistentDataPath) { ConfigStatus = configStatus, NeedIdentifyCard = needIdentifyCard };
         Environment.SetEnvironmentVariable("WEB_BASE_URL", Server.BaseUrl);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Application.version = "1.0.0";
         UnityEngine.Debug.Quiet = Environment.GetEnvironmentVariable("VERBOSE") != "1";
         AndroidActivity.Calls.Clear();
         Environment.SetEnvironmentVariable("SEED", seed.ToString());
