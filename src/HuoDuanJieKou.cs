@@ -1438,11 +1438,13 @@ public class HuoDuanJieKou : MonoBehaviour
     {
         PanDuanWangLuo();
         string m_Url = "https://api-game.example/game/updateData";
-        if (list_lujing.Contains(m_Url + "#piaofu"))
+        // Kept in flight under its own key, so an UpdateData on its way does not stop it.
+        string m_Key = m_Url + "#piaofu";
+        if (list_lujing.Contains(m_Key))
         {
             yield break;
         }
-        list_lujing.Add(m_Url + "#piaofu");
+        list_lujing.Add(m_Key);
         WWWForm form_Post = new WWWForm();
         form_Post.AddField("field", field_piaofu);
         form_Post.AddField("add_hb", add_hb_piaofu);
@@ -1508,9 +1510,9 @@ public class HuoDuanJieKou : MonoBehaviour
             {
 
 
-                if (list_lujing.Contains(m_Url + "#piaofu"))
+                if (list_lujing.Contains(m_Key))
                 {
-                    list_lujing.Remove(m_Url + "#piaofu");
+                    list_lujing.Remove(m_Key);
                 }
             }
         }
