@@ -166,17 +166,15 @@ public class FenXiangJieMian : MonoBehaviour
     /// </summary>
     public static Texture2D MixImagAndQRCode(Texture2D tex_base, Texture2D tex_code)
     {
-        Texture2D resultTex = Instantiate(tex_base) as Texture2D;
-        Vector2 generalPos_base = new Vector2((tex_base.width - tex_code.width) / tex_base.width, (tex_base.height - tex_code.height) / tex_base.height);
+        Texture2D resultTex = Instantiate(tex_base);
         for (int i = 0; i < tex_code.width; i++)
         {
             for (int j = 0; j < tex_code.height; j++)
             {
-                float x = ((tex_base.width)-(i)-50);
-                float y = (j) + 50;
-                Color color_base = resultTex.GetPixel((int)x, (int)y);
+                int x = tex_base.width - i - 50;
+                int y = j + 50;
                 Color color_code = tex_code.GetPixel(i, j);
-                resultTex.SetPixel((int)x, (int)y, color_code);
+                resultTex.SetPixel(x, y, color_code);
             }
         }
         // Uploads the pixel edits to the GPU. Without it the result shows the unmodified base when
@@ -190,17 +188,15 @@ public class FenXiangJieMian : MonoBehaviour
     /// </summary>
     public static Texture2D MixImagAndQRCode1(Texture2D tex_base, Texture2D tex_code)
     {
-        Texture2D resultTex = Instantiate(tex_base) as Texture2D;
-        Vector2 generalPos_base = new Vector2((tex_base.width - tex_code.width) / tex_base.width, (tex_base.height - tex_code.height) / tex_base.height);
+        Texture2D resultTex = Instantiate(tex_base);
         for (int i = 0; i < tex_code.width; i++)
         {
             for (int j = 0; j < tex_code.height; j++)
             {
-                float x = (i) + 50;
-                float y = (j) + 50;
-                Color color_base = resultTex.GetPixel((int)x, (int)y);
+                int x = i + 50;
+                int y = j + 50;
                 Color color_code = tex_code.GetPixel(i, j);
-                resultTex.SetPixel((int)x, (int)y, color_code);
+                resultTex.SetPixel(x, y, color_code);
             }
         }
         resultTex.Apply();

@@ -1181,7 +1181,6 @@ public class Item : MonoBehaviour
             }
             else if (bombType == BombSynthesisType.随机颜色换炸弹)
             {
-                List<Square> squares = new List<Square>();
                 Debug.Log("111222");
                 // Every matching colour piece turns into a bomb and is queued in zhadanLinShi.
                 // ZhaDanBoom then sets them off together.

@@ -372,10 +372,8 @@ public class PlayManager : MonoBehaviour {
     private void CreateSquare(int col, int row, bool chessColor = false)
     {
         //实例化方块
-        GameObject square = null;
-
         // Cell slot index is row*maxCols+col, which matches GetSquare.
-        square = Instantiate(GameManager.gameManager.squarePrefab, firstSquarePosition + new Vector2(col * squareWidth, -row * squareHeight), Quaternion.identity);
+        GameObject square = Instantiate(GameManager.gameManager.squarePrefab, firstSquarePosition + new Vector2(col * squareWidth, -row * squareHeight), Quaternion.identity);
         if (chessColor)
         {
             square.GetComponent<SpriteRenderer>().sprite = squareSprite1;
@@ -581,33 +579,31 @@ public class PlayManager : MonoBehaviour {
     /// </summary>
     private void GenerateOutline()
     {
-        int row = 0; 
+        int row;
         int col = 0;
 
         for (row = 0; row < GameManager.gameManager.maxRows; row++)
         {
             SetOutline(col, row, 0);
         }
-        row = GameManager.gameManager.maxRows - 1; col = 0;
+        row = GameManager.gameManager.maxRows - 1;
         for (col = 0; col < GameManager.gameManager.maxCols; col++)
         {
             SetOutline(col, row, 90);
         }
-        col = GameManager.gameManager.maxCols - 1; row = GameManager.gameManager.maxRows - 1;
+        col = GameManager.gameManager.maxCols - 1;
         for (row = GameManager.gameManager.maxRows - 1; row >= 0; row--)
         {
             SetOutline(col, row, 180);
         }
-        row = 0; col = GameManager.gameManager.maxCols - 1;
+        row = 0;
         for (col = GameManager.gameManager.maxCols - 1; col >= 0; col--)
         {
             SetOutline(col, row, 270);
         }
 
-        col = 0; row = 1;
         for (row = 1; row < GameManager.gameManager.maxRows - 1; row++)
         {
-            col = 1;
             for (col = 1; col < GameManager.gameManager.maxCols - 1; col++)
             {
                 SetOutline(col, row, 0);

@@ -33,7 +33,7 @@ public class TimeManager : MonoBehaviour
         Debug.Log(DefaultTime);
         StartCoroutine(GetTime());
         // Keeps the screen from sleeping for the whole app.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     // Update is called once per frame

@@ -715,7 +715,7 @@ public class UIManager : MonoBehaviour {
         shenhe_all.text = i + "";
         // Shows the coupon total three ways. The last is a currency estimate at 10000 coupons per
         // unit, rounded to two places. For example, 12345 shows as "≈1.23元" and 0 shows as "≈0元".
-        text_yueDengYu.text = "≈" + System.Math.Round((float)((float)i / 10000f), 2) + "元";
+        text_yueDengYu.text = "≈" + System.Math.Round(i / 10000f, 2) + "元";
     }
 
     //解锁激我界面
