@@ -48,12 +48,12 @@ public class DaKaiLianJie : MonoBehaviour
         {
             Destroy(linshi);
         }
-        GameObject a = Instantiate(yuzhiti);
-        linshi = a;
+        GameObject view = Instantiate(yuzhiti);
+        linshi = view;
         text.text = "隐私协议";
         // Placed beside rectTransform so the web view can size itself from that rect.
-        a.transform.parent = rectTransform.transform.parent;
-        webView = a.GetComponent<UniWebView>();
+        view.transform.parent = rectTransform.transform.parent;
+        webView = view.GetComponent<UniWebView>();
         webView.ReferenceRectTransform = rectTransform;
         webView.Load(url1, false, null);
         webView.Show();
@@ -65,11 +65,11 @@ public class DaKaiLianJie : MonoBehaviour
         {
             Destroy(linshi);
         }
-        GameObject a = Instantiate(yuzhiti);
-        linshi = a;
+        GameObject view = Instantiate(yuzhiti);
+        linshi = view;
         text.text = "用户协议";
-        a.transform.parent = rectTransform.transform.parent;
-        webView = a.GetComponent<UniWebView>();
+        view.transform.parent = rectTransform.transform.parent;
+        webView = view.GetComponent<UniWebView>();
         webView.ReferenceRectTransform = rectTransform;
         webView.Load(url2, false, null);
         webView.Show();

@@ -97,22 +97,22 @@ public class Item : MonoBehaviour
                     // openLevel. For example, DeFen 250, game_point 100 and openLevel 5 give 40 +
                     // 30 * 0.5 = 55. If the divisor is 0, the float division gives Infinity or
                     // NaN, and with NaN the comparison below is false.
-                    float a = 40 + (30 *((float)PlayManager.playManager.DeFen / (float)(PlayerInfoData.playerInfoData.game_point * GameManager.gameManager.openLevel)));
-                    int  b = 3;
+                    float balloonChance = 40 + (30 *((float)PlayManager.playManager.DeFen / (float)(PlayerInfoData.playerInfoData.game_point * GameManager.gameManager.openLevel)));
+                    int gapRange = 3;
                     if (GameManager.gameManager.openLevel > 10)//第10关开始
                     {
-                        b = 2;
+                        gapRange = 2;
                     }
-                    Debug.Log("aaaaaa" + a);
+                    Debug.Log("aaaaaa" + balloonChance);
                     // Three conditions must all hold: the chance roll, at least jiange plain
                     // colours since the last balloon, and no more than qiqiucount balloons on the
                     // board. The count on the board is BalloonCount minus not-yet-generated minus
                     // destroyed.
-                    if (UnityEngine.Random.Range(0, 100) < a && PlayManager.playManager.now_color_count >= PlayManager.playManager.jiange && (PlayManager.playManager.BalloonCount - PlayManager.playManager.NotGen_BalloonCount - PlayManager.playManager.destroy_BalloonCount) <= qiqiucount)
+                    if (UnityEngine.Random.Range(0, 100) < balloonChance && PlayManager.playManager.now_color_count >= PlayManager.playManager.jiange && (PlayManager.playManager.BalloonCount - PlayManager.playManager.NotGen_BalloonCount - PlayManager.playManager.destroy_BalloonCount) <= qiqiucount)
                     {
-                        // Random.Range with ints excludes the upper bound. So b = 3 gives a gap of
-                        // 0 to 2 colours, and b = 2 gives 0 or 1.
-                        PlayManager.playManager.jiange = UnityEngine.Random.Range(0, b);
+                        // Random.Range with ints excludes the upper bound. So gapRange = 3 gives a
+                        // gap of 0 to 2 colours, and gapRange = 2 gives 0 or 1.
+                        PlayManager.playManager.jiange = UnityEngine.Random.Range(0, gapRange);
                         PlayManager.playManager.now_color_count = 0;
                         GenBalloon();
                     }
@@ -126,9 +126,9 @@ public class Item : MonoBehaviour
                     // A coin flip picks which collectible, 0 or 1, is tried. If that one has
                     // nothing left to generate, a colour is used, even if the other kind still has
                     // some left.
-                    int I = UnityEngine.Random.Range(0, 2);//随机生成0或1
-                    Debug.Log("I:" + I);
-                    if (I == 0)
+                    int collectible = UnityEngine.Random.Range(0, 2);//随机生成0或1
+                    Debug.Log("I:" + collectible);
+                    if (collectible == 0)
                     {
                         Debug.Log("PlayManager.playManager.NotGen_QiaoKeLiCount" + PlayManager.playManager.NotGen_QiaoKeLiCount);
                         // Passes on a 10% roll, or when a uniform random value exceeds limitNumber
@@ -182,21 +182,21 @@ public class Item : MonoBehaviour
         currentType = ItemsTypes.颜色;
         int row = square.row;
         int col = square.col;
-        int   int1     = MoRenColor;
+        int newColor = MoRenColor;
         // A FixedColor piece always takes MoRenColor and skips all random rules.
         if (!FixedColor)
         {
-            int1 = UnityEngine.Random.Range(0, GameManager.gameManager.colorLimit);
+            newColor = UnityEngine.Random.Range(0, GameManager.gameManager.colorLimit);
             // Two separate rolls shape the random colour. First, with 60 - 5 * colorLimit percent,
             // only colours not next to this cell are allowed; for example, colorLimit 5 gives 35%.
             // Otherwise, with -10 + 5 * colorLimit percent, only neighbouring colours are allowed;
             // that is 15% for colorLimit 5.
             if (UnityEngine.Random.Range(0, 100) < 60 - 5 * GameManager.gameManager.colorLimit)
             {
-                List<int> list = new List<int>();
+                List<int> farColors = new List<int>();
                 for (int i = 0; i < GameManager.gameManager.colorLimit; i++)
                 {
-                    bool flag = true;
+                    bool notNearby = true;
                     if (col > 0)
                     {
                         Square square = PlayManager.playManager.GetSquare(col - 1, row, false);
@@ -204,7 +204,7 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoInto() && square.item.color == i)
                             {
-                                flag = false;
+                                notNearby = false;
                             }
                         }
                     }
@@ -215,7 +215,7 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoOut() && square.item.color == i)
                             {
-                                flag = false;
+                                notNearby = false;
                             }
                         }
                     }
@@ -226,28 +226,28 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoOut() && square.item.color == i)
                             {
-                                flag = false;
+                                notNearby = false;
                             }
                         }
                     }
-                    if (flag)
+                    if (notNearby)
                     {
-                        list.Add(i);
+                        farColors.Add(i);
                     }
                 }
-                // If every colour is next to this cell, the list is empty and the plain random
+                // If every colour is next to this cell, farColors is empty and the plain random
                 // colour from above is kept.
-                if (list.Count > 0)
+                if (farColors.Count > 0)
                 {
-                    int1 = list[UnityEngine.Random.Range(0, list.Count)];
+                    newColor = farColors[UnityEngine.Random.Range(0, farColors.Count)];
                 }
             }
             else if (UnityEngine.Random.Range(0, 100) < -10 + 5 * GameManager.gameManager.colorLimit)
             {
-                List<int> list2 = new List<int>();
+                List<int> nearColors = new List<int>();
                 for (int j = 0; j < GameManager.gameManager.colorLimit; j++)
                 {
-                    bool flag2 = true;
+                    bool notNearby = true;
                     if (col > 0)
                     {
                         Square square = PlayManager.playManager.GetSquare(col - 1, row, false);
@@ -255,7 +255,7 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoInto() && square.item.color == j)
                             {
-                                flag2 = false;
+                                notNearby = false;
                             }
                         }
                     }
@@ -266,7 +266,7 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoOut() && square.item.color == j)
                             {
-                                flag2 = false;
+                                notNearby = false;
                             }
                         }
                     }
@@ -277,24 +277,24 @@ public class Item : MonoBehaviour
                         {
                             if (square.CanGoOut() && square.item.color == j)
                             {
-                                flag2 = false;
+                                notNearby = false;
                             }
                         }
                     }
-                    if (!flag2)
+                    if (!notNearby)
                     {
-                        list2.Add(j);
+                        nearColors.Add(j);
                     }
                 }
                 // If no neighbour colour matches, the list is empty and the plain random colour is
                 // kept.
-                if (list2.Count > 0)
+                if (nearColors.Count > 0)
                 {
-                     int1 = list2[UnityEngine.Random.Range(0, list2.Count)];
+                     newColor = nearColors[UnityEngine.Random.Range(0, nearColors.Count)];
                 }
             }
         }
-        color = int1;
+        color = newColor;
         this.sprRenderer.sprite = GameManager.gameManager.items[this.color].ItemLevel[0];//生成的球球颜色
     }
     public void GenBalloon()
@@ -635,8 +635,8 @@ public class Item : MonoBehaviour
                 BGM_Control.bGM_Control.Huojian();
                 g = GameObjectPool.instance.GetPool(GameManager.gameManager.huoJianBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ClickCol, ClickRow).transform.position);
                 // With no saved setting the default is 1, so sound is on.
-                int a = PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1);
-                if (a == 1)
+                int yinXiao = PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1);
+                if (yinXiao == 1)
                 {
                     g.transform.GetComponent<AudioSource>().volume = 1;
                 }
@@ -647,7 +647,7 @@ public class Item : MonoBehaviour
                 g.GetComponent<HuoJianTeXiao>().isYou = true;
                 g.GetComponent<HuoJianTeXiao>().zuoyou.SetActive(true);
                 g = GameObjectPool.instance.GetPool(GameManager.gameManager.huoJianBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ClickCol, ClickRow).transform.position);
-                if (a == 1)
+                if (yinXiao == 1)
                 {
                     g.transform.GetComponent<AudioSource>().volume = 1;
                 }
@@ -684,8 +684,8 @@ public class Item : MonoBehaviour
                 g = GameObjectPool.instance.GetPool(GameManager.gameManager.huoJianBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ClickCol, ClickRow).transform.position);
                 g.GetComponent<HuoJianTeXiao>().isShang = true;
                 g.GetComponent<HuoJianTeXiao>().shangxia.SetActive(true);
-                int a = PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1);
-                if (a == 1)
+                int yinXiao = PlayerPrefs.GetInt("pan_Set_Bool_YinXiao", 1);
+                if (yinXiao == 1)
                 {
                     g.transform.GetComponent<AudioSource>().volume = 1;
                 }
@@ -695,7 +695,7 @@ public class Item : MonoBehaviour
                 }
                 g = GameObjectPool.instance.GetPool(GameManager.gameManager.huoJianBoomTeXiaoPrefab, PlayManager.playManager.GetSquare(ClickCol, ClickRow).transform.position);
                 g.GetComponent<HuoJianTeXiao>().isXia = true;
-                if (a == 1)
+                if (yinXiao == 1)
                 {
                     g.transform.GetComponent<AudioSource>().volume = 1;
                 }
@@ -896,34 +896,34 @@ public class Item : MonoBehaviour
                     int RowC = ClickRow + 1;
                     int ColL = ClickCol - 1;
                     int ColR = ClickCol + 1;
-                    int Row1 = ClickCol - 1;
-                    int Row2 = ClickCol;
-                    int Row3 = ClickCol + 1;
-                    int Col1 = ClickRow - 1;
-                    int Col2 = ClickRow + 1;
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
+                    int Col1 = ClickCol - 1;
+                    int Col2 = ClickCol;
+                    int Col3 = ClickCol + 1;
+                    int RowUp = ClickRow - 1;
+                    int RowDown = ClickRow + 1;
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Col2 >= 0 && Col2 < GameManager.gameManager.maxCols)
                     {
-                        ShiZiHuoJian(Row2, RowB);
+                        ShiZiHuoJian(Col2, RowB);
                     }
-                    if (RowT < GameManager.gameManager.maxRows && RowT >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
+                    if (RowT < GameManager.gameManager.maxRows && RowT >= 0 && Col2 >= 0 && Col2 < GameManager.gameManager.maxCols)
                     {
-                        ShiZiHuoJian(Row2, RowT);
+                        ShiZiHuoJian(Col2, RowT);
                     }
-                    if (RowC < GameManager.gameManager.maxRows && RowC >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
+                    if (RowC < GameManager.gameManager.maxRows && RowC >= 0 && Col2 >= 0 && Col2 < GameManager.gameManager.maxCols)
                     {
-                        ShiZiHuoJian(Row2, RowC);
+                        ShiZiHuoJian(Col2, RowC);
                     }
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Row1 >= 0 && Row1 < GameManager.gameManager.maxCols)
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0 && Col1 >= 0 && Col1 < GameManager.gameManager.maxCols)
                     {
-                        ShiZiHuoJian(Row1, RowB);
+                        ShiZiHuoJian(Col1, RowB);
                     }
-                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0  && Row3 >= 0 && Row3 < GameManager.gameManager.maxCols)
+                    if (RowB < GameManager.gameManager.maxRows && RowB >= 0  && Col3 >= 0 && Col3 < GameManager.gameManager.maxCols)
                     {
-                        ShiZiHuoJian(Row3, RowB);
+                        ShiZiHuoJian(Col3, RowB);
                     }
                     transform.GetChild(0).gameObject.SetActive(false);
                     // Three rows and three columns spread at once, one cell further every 0.05 s.
-                    while (ColL >= 0 || ColR < GameManager.gameManager.maxCols || Col1 >= 0 || Col2 < GameManager.gameManager.maxRows)
+                    while (ColL >= 0 || ColR < GameManager.gameManager.maxCols || RowUp >= 0 || RowDown < GameManager.gameManager.maxRows)
                     {
                         if (ColL >= 0 && RowB < GameManager.gameManager.maxRows && RowB >= 0)
                         {
@@ -951,36 +951,36 @@ public class Item : MonoBehaviour
                             BombEvent(ColR, RowC);
                         }
 
-                        if (Col1 >= 0 && Row1 >= 0 && Row1 < GameManager.gameManager.maxCols)
+                        if (RowUp >= 0 && Col1 >= 0 && Col1 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row1, Col1);
+                            BombEvent(Col1, RowUp);
                         }
-                        if (Col1 >= 0 && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
+                        if (RowUp >= 0 && Col2 >= 0 && Col2 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row2, Col1);
+                            BombEvent(Col2, RowUp);
                         }
-                        if (Col1 >= 0 && Row3 >= 0 && Row3 < GameManager.gameManager.maxCols)
+                        if (RowUp >= 0 && Col3 >= 0 && Col3 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row3, Col1);
+                            BombEvent(Col3, RowUp);
                         }
 
-                        if (Col2 < GameManager.gameManager.maxRows && Row1 >= 0 && Row1 < GameManager.gameManager.maxCols)
+                        if (RowDown < GameManager.gameManager.maxRows && Col1 >= 0 && Col1 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row1, Col2);
+                            BombEvent(Col1, RowDown);
                         }
-                        if (Col2 < GameManager.gameManager.maxRows && Row2 >= 0 && Row2 < GameManager.gameManager.maxCols)
+                        if (RowDown < GameManager.gameManager.maxRows && Col2 >= 0 && Col2 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row2, Col2);
+                            BombEvent(Col2, RowDown);
                         }
-                        if (Col2 < GameManager.gameManager.maxRows && Row3 >= 0 && Row3 < GameManager.gameManager.maxCols)
+                        if (RowDown < GameManager.gameManager.maxRows && Col3 >= 0 && Col3 < GameManager.gameManager.maxCols)
                         {
-                            BombEvent(Row3, Col2);
+                            BombEvent(Col3, RowDown);
                         }
                         yield return new WaitForSeconds(0.05f);
                         ColL--;
                         ColR++;
-                        Col1--;
-                        Col2++;
+                        RowUp--;
+                        RowDown++;
                     }
                 }
             }
@@ -1609,18 +1609,18 @@ public class Item : MonoBehaviour
         // On the bottom row, nothing can fall further, and collectibles are cleared instead.
         if (square.row < GameManager.gameManager.maxRows - 1)
         {
-            int num = square.row;
+            int targetRow = square.row;
             while (true)
             {
-                Square square = PlayManager.playManager.GetSquare(this.square.col, num + 1,false);
+                Square square = PlayManager.playManager.GetSquare(this.square.col, targetRow + 1,false);
                 if (square != null)
                 {
                     if (square.Squaretype == SquareTypes.无)
                     {
-                        square = PlayManager.playManager.GetSquare(this.square.col, num + 2,false);
+                        square = PlayManager.playManager.GetSquare(this.square.col, targetRow + 2,false);
                         if (square != null && square.CanGoInto() && square.item == null && !falling)
                         {
-                            num += 2;
+                            targetRow += 2;
                             Debug.Log("__________aaa");
                         }
                         else
@@ -1632,7 +1632,7 @@ public class Item : MonoBehaviour
                     {
                         if (square != null && square.CanGoInto() && square.item == null && !falling)
                         {
-                            num++;
+                            targetRow++;
                         }
                         else
                         {
@@ -1646,13 +1646,13 @@ public class Item : MonoBehaviour
                 }
             }
             {
-                Square square2 = PlayManager.playManager.GetSquare(this.square.col, num,true);
+                Square square2 = PlayManager.playManager.GetSquare(this.square.col, targetRow,true);
 
-                // If no free cell was found, num is still the current row. That square holds this
-                // piece, so the item check fails and nothing moves.
+                // If no free cell was found, targetRow is still the current row. That square holds
+                // this piece, so the item check fails and nothing moves.
                 if (square2.CanGoInto() && square2.item == null && !falling)
                 {
-                    square2 = PlayManager.playManager.GetSquare(this.square.col, num,true);
+                    square2 = PlayManager.playManager.GetSquare(this.square.col, targetRow,true);
                     if (square2.CanGoInto() && square2.item == null)//如果要往下走的方块可以走入且没有物块
                     {
                         this.square.item = null;

@@ -738,20 +738,20 @@ public class PlayManager : MonoBehaviour {
         {
             // An empty cell draws concave corners where two filled neighbours meet at a right
             // angle. If there are none, it draws a straight strip on each filled side.
-            bool tag = false;
+            bool drewCorner = false;
             if(GetSquare(col - 1, row - 0, true).Squaretype != SquareTypes.无 && GetSquare(col - 0, row - 1, true).Squaretype != SquareTypes.无)
             {
                 GameObject newOutline = CreateOutline(square);
                 newOutline.GetComponent<SpriteRenderer>().sprite = outline2;
                 newOutline.transform.localRotation = Quaternion.Euler(0, 0, 0);
-                tag = true;
+                drewCorner = true;
             }
             if(GetSquare(col + 1, row + 0, true).Squaretype != SquareTypes.无 && GetSquare(col + 0, row + 1, true).Squaretype != SquareTypes.无)
             {
                 GameObject newOutline = CreateOutline(square);
                 newOutline.GetComponent<SpriteRenderer>().sprite = outline2;
                 newOutline.transform.localRotation = Quaternion.Euler(0, 0, 180);
-                tag = true;
+                drewCorner = true;
                 newOutline.transform.localPosition += new Vector3(0, 0.2f, 0);
             }
             if (GetSquare(col + 1, row + 0, true).Squaretype != SquareTypes.无 && GetSquare(col + 0, row - 1, true).Squaretype != SquareTypes.无)
@@ -759,17 +759,17 @@ public class PlayManager : MonoBehaviour {
                 GameObject newOutline = CreateOutline(square);
                 newOutline.GetComponent<SpriteRenderer>().sprite = outline2;
                 newOutline.transform.localRotation = Quaternion.Euler(0, 0, 270);
-                tag = true;
+                drewCorner = true;
             }
             if (GetSquare(col - 1, row + 0, true).Squaretype != SquareTypes.无 && GetSquare(col + 0, row + 1, true).Squaretype != SquareTypes.无)
             {
                 GameObject newOutline = CreateOutline(square);
                 newOutline.GetComponent<SpriteRenderer>().sprite = outline2;
                 newOutline.transform.localRotation = Quaternion.Euler(0, 0, 90);
-                tag = true;
+                drewCorner = true;
                 newOutline.transform.localPosition += new Vector3(0, 0.2f, 0);
             }
-            if(!tag)
+            if(!drewCorner)
             {
                 if (GetSquare(col + 0, row - 1, true).Squaretype != SquareTypes.无)
                 {
