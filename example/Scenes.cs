@@ -1,5 +1,5 @@
 // The host's part of the game: the three scenes as the editor would hold them (objects named as
-// the scripts find them, the components and fields the jobs need, blank art). Scene files are not
+// the scripts find them, the components and fields the game uses, blank art). Scene files are not
 // written; each scene is a method that builds its objects.
 using System;
 using System.Collections;
